@@ -11,6 +11,120 @@ namespace dortavio
     public partial class Main : Form
     {
         /// <summary>
+        /// How long wp_msg_send_get waits for the device's answer, in ms.
+        /// </summary>
+        private const int WP_MSG_REPLY_TIMEOUT = 1000;
+
+        public Main()
+        {
+            InitializeComponent();
+        }
+
+        /// <summary>
+        /// Adds a time-stamped line to the event list and to TalviriaEvents.log.
+        /// </summary>
+        private void TimestampedEventListAdd(string Event)
+        {
+            string line = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss") + "  " + Event;
+            listBox_Events.Items.Add(line);
+            listBox_Events.TopIndex = listBox_Events.Items.Count - 1;
+            if (m_DataDirName != null)
+            {
+                using (StreamWriter sw = File.AppendText(m_DataDirName + "\\TalviriaEvents.log"))
+                {
+                    sw.WriteLine(line);
+                }
+            }
+        }
+
+        /// <summary>
+        /// The time stamp in log file names. It holds no '_', which separates the parts of
+        /// those names.
+        /// </summary>
+        private string WpDateTimeNow()
+        {
+            return DateTime.Now.ToString("yyyyMMdd-HHmmss");
+        }
+
+        /// <summary>
+        /// Reads the whole device again: every section is polled from the start.
+        /// </summary>
+        private void refresh()
+        {
+            usb.CheckDevicePresent();
+            Poll.ClearFlags();
+            Poll.StartTimeout();
+            textBox_GsmSignal.Text = "ACQUIRING...";
+            textBox_SimId.Text = "ACQUIRING...";
+            textBox_ModemVersion.Text = "ACQUIRING...";
+            textBox_ModemType.Text = "ACQUIRING...";
+            textBox_GpsAvailable.Text = "ACQUIRING...";
+            textBox_GsmImei.Text = "ACQUIRING...";
+            Poll.State = Poll_t.State_t.TIMER_POLL_STATE_INIT;
+        }
+
+        private void usb_OnSpecifiedDeviceArrived(object sender, EventArgs e)
+        {
+            if (this.InvokeRequired)
+            {
+                try { this.Invoke(new EventHandler(usb_OnSpecifiedDeviceArrived), new object[] { sender, e }); }
+                catch (Exception ex) { Console.WriteLine(ex.ToString()); }
+                return;
+            }
+            refresh();
+            timer_poll.Start();
+        }
+
+        /// <summary>
+        /// Every poll state sends to the device, so the poll stops before the form is cleared.
+        /// </summary>
+        private void usb_OnSpecifiedDeviceRemoved(object sender, EventArgs e)
+        {
+            if (this.InvokeRequired)
+            {
+                try { this.Invoke(new EventHandler(usb_OnSpecifiedDeviceRemoved), new object[] { sender, e }); }
+                catch (Exception ex) { Console.WriteLine(ex.ToString()); }
+                return;
+            }
+            timer_poll.Stop();
+            FormClearStatusGroupBox();
+            FormClearLogGroupBox();
+            FormClearGsmConfigGroupBox();
+            FormClearReportingConfigGroupBox();
+        }
+
+        /// <summary>
+        /// Sends a message and waits, keeping the form's messages flowing, for the device's packet
+        /// of the same type, which usb_OnDataRecieved leaves in wp_msg.Buffer. False on timeout.
+        /// </summary>
+        private bool wp_msg_send_get(byte[] send, ref byte[] reply)
+        {
+            if (usb.WpDevice == null)
+                return false;
+
+            byte type = send[0];
+            wp_msg.NewFlag = false;
+            usb.WpDevice.SendData(send);
+
+            int start = Environment.TickCount;
+            while (Environment.TickCount - start < WP_MSG_REPLY_TIMEOUT)
+            {
+                Application.DoEvents();
+                if (wp_msg.NewFlag)
+                {
+                    wp_msg.NewFlag = false;
+                    if (wp_msg.Buffer[0] == type)
+                    {
+                        Buffer.BlockCopy(wp_msg.Buffer, 0, reply, 0, Math.Min(reply.Length, wp_msg.Buffer.Length));
+                        return true;
+                    }
+                }
+                Thread.Sleep(1);
+            }
+            return false;
+        }
+
+        /// <summary>
         /// Runs once per poll timer tick and sends at most one request per tick. The read cycle
         /// goes SERIAL, POWER_RD, GSM, SIM, VERSION, REPORTING_CFG, SIM_CONFIG, GPRS, DNS, SERVER,
         /// SMS, USSD, INFO and then back to INIT. Other states are entered from elsewhere to run

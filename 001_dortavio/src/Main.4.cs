@@ -8,6 +8,25 @@ namespace dortavio
 {
     public partial class Main : Form
     {
+        /// <summary>
+        /// The poll timer's tick in ms; also used as 100 %.
+        /// </summary>
+        private const int TIMER_POLL_INTERVAL_NORMAL = 100;
+        /// <summary>
+        /// The tick while a log download or a firmware upload runs.
+        /// </summary>
+        private const int TIMER_POLL_INTERVAL_BURST = 10;
+
+        private Poll_t Poll = new Poll_t();
+        private WpLogDownload_t WpLogDownload = new WpLogDownload_t();
+        private WpFwUpload_t WpFwUpload = new WpFwUpload_t();
+        private wp_debug WpDebug;
+        private wp_Advanced WpAdvanced;
+        private string m_DataDirName;
+        private int g_LastBatteryVoltage;
+        private bool g_ConfigChanged;
+        private string[] g_FileList;
+
         public class global
         {
             /// <summary>
@@ -223,9 +242,14 @@ namespace dortavio
             {
                 STATE_SEND_CMD,
                 STATE_WAIT_RESP,
-                STATE_DONE
+                STATE_DONE,
+                INIT = STATE_SEND_CMD, RX = STATE_WAIT_RESP, DONE = STATE_DONE
             }
             ;
+            public static class states
+            {
+                public const int WP_LOG_DOWNLOAD_NEW_READ = (int)State_t.INIT, WP_LOG_DOWNLOAD_COMPLETE = (int)State_t.DONE;
+            }
             /// <summary>
             /// This is the address of the next log entry to read. It lies within the system log
             /// range when system logs are downloaded.
@@ -259,9 +283,14 @@ namespace dortavio
             {
                 STATE_SEND_CMD,
                 STATE_WAIT_RESP,
-                STATE_DONE
+                STATE_DONE,
+                INIT = STATE_SEND_CMD, RX = STATE_WAIT_RESP, DONE = STATE_DONE
             }
             ;
+            public static class states
+            {
+                public const int WP_UPLOAD_NEW_SEND = (int)State_t.INIT, WP_UPLOAD_FAILED = (int)State_t.DONE;
+            }
 
             /// <summary>
             /// Returns true if toFind occurs anywhere in toSearch. An empty toFind always matches,
