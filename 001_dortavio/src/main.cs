@@ -416,12 +416,12 @@ namespace dortavio {
 
                         // A zero result in the reply means the device rejected the hex line, and
                         // the upload stops in the FAILED state. Anything else lets the next line
-                        // be sent.
+                        // be sent, unless the upload was aborted while this line was on its way.
                         if(!(Convert.ToBoolean(_wp_msg_dev_fw_hexline_wr.ByteCount_Result))) {
 							TimestampedEventListAdd("Talviria FW upload failed - MK2!");
 							WpFwUpload.State = WpFwUpload_t.states.WP_UPLOAD_FAILED;
 						}
-                        else {
+                        else if (WpFwUpload.State == (int)WpFwUpload_t.State_t.RX) {
 							WpFwUpload.State = WpFwUpload_t.states.WP_UPLOAD_NEW_SEND;	
 						}
 						break;

@@ -206,9 +206,13 @@ namespace wp_device
 			return field.TrimEnd('\0');
 		}
 
+		/// <summary>
+		/// The device's clock, kept as an offset from the machine's.
+		/// </summary>
 		public DateTime Clock
 		{
 			get { return DateTime.Now + m_ClockOffset; }
+			set { m_ClockOffset = value - DateTime.Now; }
 		}
 
 		public int SystemLogUsed
@@ -424,7 +428,7 @@ namespace wp_device
 					wp_msg_time msg = new wp_msg_time();
 					Buffer.BlockCopy(req, 0, msg.Buf, 0, MsgLen);
 					if (type == wp_msg_type.TYPE_RTC_SET)
-						m_ClockOffset = new DateTime(msg.Year + 2000, msg.Month, msg.DayOfMonth, msg.Hour, msg.Minute, msg.Second) - DateTime.Now;
+						Clock = new DateTime(msg.Year + 2000, msg.Month, msg.DayOfMonth, msg.Hour, msg.Minute, msg.Second);
 					DateTime now = Clock;
 					msg.SecondsSinceEpoch = (int)(now - new DateTime(1970, 1, 1)).TotalSeconds;
 					msg.Second = now.Second;
