@@ -68,6 +68,18 @@ namespace wp_tests
             return typeof(Main).GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(Form, args);
         }
 
+        /// <summary>
+        /// The file the last log download wrote.
+        /// </summary>
+        public string LogFile
+        {
+            get
+            {
+                object download = this["WpLogDownload"];
+                return ((string)download.GetType().GetField("Filename").GetValue(download)).Replace('\\', '/');
+            }
+        }
+
         public string[] Events
         {
             get { return Control<ListBox>("listBox_Events").Items.Cast<string>().ToArray(); }

@@ -19,12 +19,6 @@ namespace wp_tests
             return (string)app["m_DataDirName"];
         }
 
-        private static string LogFileName(App app)
-        {
-            object download = app["WpLogDownload"];
-            return (string)download.GetType().GetField("Filename").GetValue(download);
-        }
-
         [Fact]
         public void Read_the_device()
         {
@@ -243,14 +237,14 @@ namespace wp_tests
             {
                 app.Click("button_EventLogDownload");
                 app.Until(() => app.Listed("Event log downloaded OK (? events)"));
-                string events = LogFileName(app);
-                Assert.StartsWith(DataDir(app) + "\\eventlog_357520070123456_", events);
+                string events = app.LogFile;
+                Assert.StartsWith(DataDir(app) + "/eventlog_357520070123456_", events);
                 Assert.Equal(string.Join("\r\n", app.Device.Stub.EventLog) + "\r\n", File.ReadAllText(events));
 
                 app.Click("button_SystemLogDownload");
                 app.Until(() => app.Listed("System log downloaded OK (? events)"));
-                string system = LogFileName(app);
-                Assert.Contains("\\syslog_357520070123456_", system);
+                string system = app.LogFile;
+                Assert.StartsWith(DataDir(app) + "/syslog_357520070123456_", system);
                 Assert.Equal(string.Join("\r\n", app.Device.Stub.SystemLog) + "\r\n", File.ReadAllText(system));
                 File.Delete(events);
                 File.Delete(system);
