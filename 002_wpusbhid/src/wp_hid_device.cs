@@ -162,6 +162,9 @@ namespace wp_usb_hid
 					return;
 				}
 
+				// A read that was under way when the device was disposed hands nothing on.
+				if (m_bDisposed)
+					return;
 				InputReport oInRep = CreateInputReport();
 				oInRep.SetData(arrData);
 				HandleDataReceived(oInRep);
