@@ -115,16 +115,16 @@ namespace wp_tests
         }
 
         /// <summary>
-        /// Before a handler opens a modal window: waits for the window titled title, then types
-        /// text into its text box (a file dialog's file name) and presses the button named
-        /// button. What a message box said is kept in Modals.
+        /// Before a handler opens a modal window: waits for the window titled title (any message
+        /// box when title is null), then types text into its text box (a file dialog's file name)
+        /// and presses the button named button. What a message box said is kept in Modals.
         /// </summary>
         public void Answer(string title, string button, string text = null)
         {
             System.Windows.Forms.Timer t = new System.Windows.Forms.Timer { Interval = 50 };
             t.Tick += (s, e) =>
             {
-                Form modal = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Text == title && f != Form && f.Visible);
+                Form modal = Application.OpenForms.Cast<Form>().FirstOrDefault(f => (title == null ? f.GetType().Name == "MessageBoxForm" : f.Text == title) && f != Form && f.Visible);
                 if (modal == null)
                     return;
                 t.Stop();

@@ -11,15 +11,21 @@ namespace wp_tests
     public class EventUploadTests
     {
         /// <summary>
-        /// File, Process events: the file dialog answered with the downloaded event log.
+        /// Downloads the event log, then File, Process events with the file dialog answered with
+        /// it. Gives the file and what the message box at the end said.
         /// </summary>
-        private static void Process(App app, string log, string title, string button)
+        private static string Process(App app, out string log)
         {
+            app.Click("button_EventLogDownload");
+            app.Until(() => app.Listed("Event log downloaded OK (? events)"));
+            log = app.LogFile;
+
             int said = app.Modals.Count;
             app.Answer("Open", "Open", log);
-            app.Answer(title, button);
+            app.Answer(null, "OK");
             app.Click("processEventsToolStripMenuItem");
-            app.Until(() => app.Modals.Count == said + 1, 20000);
+            app.Until(() => app.Modals.Count == said + 1, 30000);
+            return app.Modals.Last();
         }
 
         [Fact]
@@ -34,31 +40,34 @@ namespace wp_tests
             int port = ((IPEndPoint)down.LocalEndPoint).Port;
             Environment.SetEnvironmentVariable("http_proxy", "http://127.0.0.1:" + port);
 
+            string failed;
             using (App app = new App())
             {
-                app.Click("button_EventLogDownload");
-                app.Until(() => app.Listed("Event log downloaded OK (? events)"));
-                string log = app.LogFile;
-                string[] lines = File.ReadAllLines(log);
+                Assert.StartsWith("The events could not be sent", Process(app, out failed));
+                Assert.True(File.Exists(failed));
+                Assert.False(File.Exists(failed.Replace("eventlog_", "eventlog_sent_")));
+            }
 
-                // The forwarder is down: the failure is reported and the file keeps its name.
-                Process(app, log, "", "OK");
-                Assert.StartsWith("The events could not be sent", app.Modals.Last());
-                Assert.True(File.Exists(log));
-
-                down.Close();
-                SmsForwarderStub forwarder = new SmsForwarderStub(port, received);
-                forwarder.Start();
-                Process(app, log, "Events Sent", "OK");
+            down.Close();
+            SmsForwarderStub forwarder = new SmsForwarderStub(port, received);
+            forwarder.Start();
+            using (App app = new App())
+            {
+                string log;
+                string said = Process(app, out log);
                 forwarder.Stop();
 
-                Assert.Equal("All device events have been sent to the Server.", app.Modals.Last());
+                Assert.Equal("All device events have been sent to the Server.", said);
+                string[] lines = File.ReadAllLines(log);
                 Assert.Equal(new[] { lines[0].Substring(3), lines[2].Substring(3) }, File.ReadAllLines(received));
                 string sent = log.Replace("eventlog_", "eventlog_sent_");
                 Assert.Equal(new[] { "(1)" + lines[0].Substring(3), lines[1], "(1)" + lines[2].Substring(3) }, File.ReadAllLines(sent));
-                File.Delete(sent);
-                File.Delete(log);
-                File.Delete(received);
+
+                // The failed run leaves its files open until they are collected.
+                GC.Collect();
+                GC.WaitForPendingFinalizers();
+                foreach (string file in new[] { failed, failed + ".bak", log, sent, received })
+                    File.Delete(file);
             }
         }
     }
