@@ -575,7 +575,8 @@ namespace wp_device
 		}
 
 		/// <summary>
-		/// Sends a text as DBG_MESSAGE or GSM_COMMAND packets of up to 62 bytes.
+		/// Sends a text as DBG_MESSAGE or GSM_COMMAND packets of up to 62 bytes (wp_msg_dbg and
+		/// wp_msg_gsm_term share one layout).
 		/// </summary>
 		private void SendText(wp_msg_dev_id id, string text)
 		{
