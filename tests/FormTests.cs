@@ -372,12 +372,17 @@ namespace wp_tests
                 Assert.Contains("Server acked event", File.ReadAllText(DataDir(app) + "/TalviriaDebugTerm.log"));
 
                 TextBox input = (TextBox)console.Controls["textBox_GsmInput"];
-                input.Text = "AT+CSQ";
-                console.GetType().GetMethod("textBox_GsmInput_KeyDown", BindingFlags.Instance | BindingFlags.NonPublic)
-                    .Invoke(console, new object[] { input, new KeyEventArgs(Keys.Return) });
-                app.Until(() => term("textBox_GsmTerm").Contains("AT+CSQ"));
-                Assert.Equal("AT+CSQ\r", app.Device.Stub.GsmCommands.Single());
-                Assert.Contains("AT+CSQ", File.ReadAllText(DataDir(app) + "/TalviriaGSMCmds.log"));
+                foreach (string command in new[] { "AT+CSQ", "ATI" })
+                {
+                    input.Text = command;
+                    console.GetType().GetMethod("textBox_GsmInput_KeyDown", BindingFlags.Instance | BindingFlags.NonPublic)
+                        .Invoke(console, new object[] { input, new KeyEventArgs(Keys.Return) });
+                    app.Until(() => term("textBox_GsmTerm").Contains(command));
+                }
+                Assert.Equal(new[] { "AT+CSQ\r", "ATI\r" }, app.Device.Stub.GsmCommands);
+                // The modem's echo ends in \r: each echo stays a line of its own, which the text box draws.
+                Assert.Equal(new[] { "AT+CSQ", "ATI", "" }, ((TextBox)console.Controls["textBox_GsmTerm"]).Lines);
+                Assert.Contains("ATI", File.ReadAllText(DataDir(app) + "/TalviriaGSMCmds.log"));
 
                 console.Close();
                 Assert.False(dortavio.Main.wp_dbg.Enabled);

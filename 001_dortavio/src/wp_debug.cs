@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Text;
+using System.Text.RegularExpressions;
 using System.Windows.Forms;
 
 namespace dortavio
@@ -176,7 +177,8 @@ namespace dortavio
             string text = Encoding.ASCII.GetString(data, 0, Math.Min(length, data.Length));
             // The device's debug lines come without a line end.
             if (!text.EndsWith("\n")) text += "\r\n";
-            term.AppendText(text);
+            // Mono's TextBox takes "\r\r\n" for a soft line break and stops drawing after it: it gets "\r\n" alone.
+            term.AppendText(Regex.Replace(text, "\r*\n|\r", "\r\n"));
             using (StreamWriter sw = File.AppendText(m_DataDirName + logName))
             {
                 sw.Write(text);
