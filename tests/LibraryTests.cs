@@ -177,6 +177,10 @@ namespace wp_tests
             time.Second = 59;
             Assert.Equal(new byte[] { 0x04, 0x03, 0x02, 0x01, 59 }, new ArraySegment<byte>(time.Buf, 1, 5));
             Assert.Equal(26, time.Buf[11]);
+
+            wp_msg_log_med_event med = new wp_msg_log_med_event();
+            med.SecondsSinceEpoch = 0x01020304;
+            Assert.Equal(0x01020304, med.SecondsSinceEpoch);
         }
 
         [Fact]

@@ -566,7 +566,7 @@ namespace wp_usb_hid
                 }
                 
                 private const int SecondsSinceEpochIdx = (TypeIdx+1);
-                private const int SecondsSinceEpochLen = (1);
+                private const int SecondsSinceEpochLen = (4);
 
                 public int SecondsSinceEpoch
                 {
