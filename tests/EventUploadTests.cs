@@ -46,6 +46,9 @@ namespace wp_tests
                 Assert.StartsWith("The events could not be sent", Process(app, out failed));
                 Assert.True(File.Exists(failed));
                 Assert.False(File.Exists(failed.Replace("eventlog_", "eventlog_sent_")));
+                // The failed run has closed its files: both open again at once.
+                File.Open(failed, FileMode.Open).Close();
+                File.Open(failed + ".bak", FileMode.Open).Close();
             }
 
             down.Close();
@@ -63,9 +66,6 @@ namespace wp_tests
                 string sent = log.Replace("eventlog_", "eventlog_sent_");
                 Assert.Equal(new[] { "(1)" + lines[0].Substring(3), lines[1], "(1)" + lines[2].Substring(3) }, File.ReadAllLines(sent));
 
-                // The failed run leaves its files open until they are collected.
-                GC.Collect();
-                GC.WaitForPendingFinalizers();
                 foreach (string file in new[] { failed, failed + ".bak", log, sent, received })
                     File.Delete(file);
             }

@@ -303,7 +303,8 @@ namespace wp_tests
                 app.Click("button_FwUpload");
                 Assert.True(app.Listed("Not a valid FW image! Upgrade aborted."));
 
-                Choose(app, Image(true, 30000));
+                // Typed, not browsed: the dialog still holds the image that is not valid.
+                app.Type("textBox_UpdateFile", Image(true, 30000));
                 app.Click("button_FwUpload");
                 Assert.False(app.Control<Button>("button_FwUpload").Enabled);
                 app.Until(() => app.Control<ProgressBar>("progressFWUpld").Value > 5, 30000);

@@ -258,12 +258,11 @@ namespace dortavio
                         msg.Type = (int)wp_msg_type.TYPE_BATTERY_CAL_SET;
                         // Packs the calibration as whole part in the high byte and hundredths in
                         // the low byte. For example 3.25 gives iPower 3 and iPart 25, so (3 << 8)
-                        // | 25 = 0x0319 = 793. Any digits past the hundredths are cut off, not
-                        // rounded, and a whole part above 255 is shifted past the 16 bits the
-                        // ushort cast keeps.
+                        // | 25 = 0x0319 = 793. Any digits past the hundredths are rounded, and a
+                        // whole part above 255 is shifted past the 16 bits the ushort cast keeps.
                         double fPart = global.fPowerCalibrationVal - (int)global.fPowerCalibrationVal;
                         int iPower = (int)global.fPowerCalibrationVal;
-                        int iPart = (int)(fPart * 100);
+                        int iPart = (int)Math.Round(fPart * 100);
                         msg.BatteryCalibration = (ushort)((iPower << 8) | (iPart & 0xFF));
                         usb.WpDevice.SendData(msg.Buf);
                         Poll.State = Poll_t.State_t.TIMER_POLL_STATE_INIT;

@@ -66,6 +66,7 @@ namespace dortavio
             if (openFileDialog.ShowDialog() == DialogResult.OK)
             {
                 if ((myStream = openFileDialog.OpenFile()) != null)
+                using (myStream)
                 {
                     /* Read each file */
                     StreamReader reader = new StreamReader(myStream);
@@ -353,7 +354,7 @@ namespace dortavio
             }
             
             /* Read file */
-            FileStream fin = (FileStream)openFileDialog.OpenFile();
+            FileStream fin = File.OpenRead(textBox_UpdateFile.Text);
             BinaryReader br = new BinaryReader(fin);
 
             /* Determine the full file size */
@@ -826,7 +827,9 @@ namespace dortavio
                 Stream backupStream = File.Open((file + ".bak"), FileMode.Create);
                 StreamWriter writer = new StreamWriter(backupStream);
 
-                /* Read each line in the file */
+                /* Read each line in the file; the streams close even when a request throws */
+                using (myStream)
+                using (writer)
                 while ((TextLine = reader.ReadLine()) != null)
                 {
                     string OutputLine = PrepareEventString(TextLine);
@@ -872,8 +875,8 @@ namespace dortavio
                 backupStream.Close();
                 if (bSuccess)
                 {
-                    string[] splitWords = (file).Split('_');
-                    string renaming = splitWords[0] + "_sent_" + splitWords[1];
+                    string[] splitWords = Path.GetFileName(file).Split(new char[] { '_' }, 3);
+                    string renaming = Path.Combine(Path.GetDirectoryName(file), splitWords[0]) + "_sent_" + splitWords[1];
                     if (splitWords.Length > 2)
                     {
                         renaming += "_" + splitWords[2];
@@ -887,7 +890,7 @@ namespace dortavio
                     {
                         File.Move((file + ".bak"), renaming);
                     }
-                    catch { };
+                    catch { e.Result = false; };
                 }
                 else
                 {

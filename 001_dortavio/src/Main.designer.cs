@@ -106,7 +106,7 @@ namespace dortavio
 			{
 				num = 0;
 			}
-			else if (ModemCsq >= 28)
+			else if (ModemCsq >= 24)
 			{
 				num = TIMER_POLL_INTERVAL_NORMAL;
 			}
@@ -149,7 +149,7 @@ namespace dortavio
 						text = "Pre-charging ";
 						break;
 					case 2:
-						text = "Pre-charging ";
+						text = "Fast charging ";
 						break;
 					case 3:
 						text = "Charging done ";

@@ -27,7 +27,9 @@ namespace dortavio
             // This call blocks until the form closes, so the text box is read only after the user
             // is done.
             prompt.ShowDialog();
-            return textBox.Text;
+            string result = textBox.Text;
+            prompt.Dispose();
+            return result;
         }
     }
 }

@@ -214,10 +214,10 @@ namespace dortavio {
                         _WpSmsCfg.TrustedNumberStr 	= _wp_msg_sms_cfg.TrustedNumberStr;
                         _WpSmsCfg.KeywordStr 		= _wp_msg_sms_cfg.KeywordStr;
 
-						if(FormUpdateSmsConfigGroupBox(_WpSmsCfg))Poll.UpdateSmsCfg = true;   // Don't call UI stuff from here
-
-                        if(_WpSmsCfg.KeywordStr.Length == 0)
+                        if((_WpSmsCfg.KeywordStr.Length == 0) || (_WpSmsCfg.KeywordStr[0] == (char)0))
                             _WpSmsCfg.KeywordStr = "0";
+
+						if(FormUpdateSmsConfigGroupBox(_WpSmsCfg))Poll.UpdateSmsCfg = true;   // Don't call UI stuff from here
 						
                         break;
 
