@@ -108,11 +108,11 @@ namespace dortavio
 			}
 			else if (ModemCsq >= 24)
 			{
-				num = TIMER_POLL_INTERVAL_NORMAL;
+				num = 100;
 			}
 			else
 			{
-				num = TIMER_POLL_INTERVAL_NORMAL * ModemCsq / 24;
+				num = 100 * ModemCsq / 24;
 			}
 			label_ModemCsq.Text = num.ToString() + "%";
 			if (num <= 20)
@@ -125,7 +125,7 @@ namespace dortavio
 				label_ModemCsq.ForeColor = global::System.Drawing.Color.Orange;
 				return;
 			}
-			if (num <= TIMER_POLL_INTERVAL_NORMAL)
+			if (num <= 100)
 			{
 				label_ModemCsq.ForeColor = global::System.Drawing.Color.Green;
 				return;

@@ -729,7 +729,7 @@ namespace dortavio
         {
             string OutputLine = ""; ;
             /* Remove the SEQNUM field and return the updated event string */
-            if ((TextLine.Length > TIMER_POLL_INTERVAL_BURST) && TextLine.Contains("SN=") && (TextLine.Substring(0,3) != "(1)") )
+            if ((TextLine.Length > 10) && TextLine.Contains("SN=") && (TextLine.Substring(0,3) != "(1)") )
             {
                 OutputLine = TextLine.Substring(3);
             }
@@ -759,7 +759,7 @@ namespace dortavio
                  /* Show open file dialog */
                 if (openFileDialog.ShowDialog() == DialogResult.OK)
                 {
-                    progressBarEventUpload.Maximum = TIMER_POLL_INTERVAL_NORMAL;
+                    progressBarEventUpload.Maximum = 100;
                     progressBarEventUpload.Value = 0;
                     progressBarEventUpload.Enabled = true;
                     progressBarEventUpload.Visible = true;
@@ -798,7 +798,7 @@ namespace dortavio
             bWorker = sender as BackgroundWorker;
 
             /* Show the progress bar in default state */
-            bWorker.ReportProgress(TIMER_POLL_INTERVAL_BURST);
+            bWorker.ReportProgress(10);
 
             /* Pass 1: count the total number of lines */
             foreach (string file in files)
@@ -867,7 +867,7 @@ namespace dortavio
                     }
 
                     /* Increment progress bar value */
-                    bWorker.ReportProgress(((progress_i++ * TIMER_POLL_INTERVAL_NORMAL) / progress_100));
+                    bWorker.ReportProgress(((progress_i++ * 100) / progress_100));
                 }
                 reader.Close();
                 writer.Close();

@@ -9,7 +9,7 @@ namespace dortavio
     public partial class Main : Form
     {
         /// <summary>
-        /// The poll timer's tick in ms; also used as 100 %.
+        /// The poll timer's tick in ms.
         /// </summary>
         private const int TIMER_POLL_INTERVAL_NORMAL = 100;
         /// <summary>
