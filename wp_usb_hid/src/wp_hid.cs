@@ -199,7 +199,7 @@ namespace wp_usb_hid
                     get { return System.Text.Encoding.Default.GetString(Buf, CliStrIdx, CliStrLen); }
                     // The copy is not capped at 62: a value longer than 62 characters makes
                     // BlockCopy throw. A shorter value leaves later bytes as they were.
-                    set { Buffer.BlockCopy((System.Text.Encoding.ASCII.GetBytes(value)), 0, Buf, CliStrIdx, value.Length); }
+                    set { Buffer.BlockCopy(System.Text.Encoding.ASCII.GetBytes(value), 0, Buf, CliStrIdx, value.Length); }
                 }
  
                 public byte[] Buf;
@@ -246,7 +246,7 @@ namespace wp_usb_hid
                     // ASCII encodes each char as exactly one byte (non-ASCII becomes '?'), so the
                     // char count used in Math.Min equals the byte count. Bytes past a shorter
                     // value keep their earlier contents; on a fresh message they are zero.
-                    set { Buffer.BlockCopy((System.Text.Encoding.ASCII.GetBytes(value)), 0, Buf, PinStrIdx, Math.Min(value.Length, (int)6)); }
+                    set { Buffer.BlockCopy(System.Text.Encoding.ASCII.GetBytes(value), 0, Buf, PinStrIdx, Math.Min(value.Length, PinStrLen)); }
                 }
 
                 // SIM PUK code for the Melraro SIM on the MFD
@@ -256,7 +256,7 @@ namespace wp_usb_hid
                 public string PukStr
                 {
                     get { return System.Text.Encoding.Default.GetString(Buf, PukStrIdx, PukStrLen); }
-                    set { Buffer.BlockCopy((System.Text.Encoding.ASCII.GetBytes(value)), 0, Buf, PukStrIdx, Math.Min(value.Length, (int)9)); }
+                    set { Buffer.BlockCopy(System.Text.Encoding.ASCII.GetBytes(value), 0, Buf, PukStrIdx, Math.Min(value.Length, PukStrLen)); }
                 }
 
                 // MSISDN for the Melraro SIM on the MFD
@@ -266,7 +266,7 @@ namespace wp_usb_hid
                 public string MsisdnStr
                 {
                     get { return System.Text.Encoding.Default.GetString(Buf, MsisdnStrIdx, MsisdnStrLen); }
-                    set { Buffer.BlockCopy((System.Text.Encoding.ASCII.GetBytes(value)), 0, Buf, MsisdnStrIdx, Math.Min(value.Length, (int)MsisdnStrLen)); }
+                    set { Buffer.BlockCopy(System.Text.Encoding.ASCII.GetBytes(value), 0, Buf, MsisdnStrIdx, Math.Min(value.Length, MsisdnStrLen)); }
                 }
 
 
@@ -297,7 +297,7 @@ namespace wp_usb_hid
                 public string AccessPointStr
                 {
                     get { return System.Text.Encoding.Default.GetString(Buf, AccessPointStrIdx, AccessPointStrLen); }
-                    set { Buffer.BlockCopy((System.Text.Encoding.ASCII.GetBytes(value)), 0, Buf, AccessPointStrIdx, Math.Min(value.Length, (int)AccessPointStrLen)); }
+                    set { Buffer.BlockCopy(System.Text.Encoding.ASCII.GetBytes(value), 0, Buf, AccessPointStrIdx, Math.Min(value.Length, AccessPointStrLen)); }
                 }
 
                 private const int UsernameStrIdx = (AccessPointStrIdx+AccessPointStrLen);
@@ -306,7 +306,7 @@ namespace wp_usb_hid
                 public string UsernameStr
                 {
                     get { return System.Text.Encoding.Default.GetString(Buf, UsernameStrIdx, UsernameStrLen); }
-                    set { Buffer.BlockCopy((System.Text.Encoding.ASCII.GetBytes(value)), 0, Buf, UsernameStrIdx, Math.Min(value.Length, (int)UsernameStrLen)); }
+                    set { Buffer.BlockCopy(System.Text.Encoding.ASCII.GetBytes(value), 0, Buf, UsernameStrIdx, Math.Min(value.Length, UsernameStrLen)); }
                 }
 
                 private const int PasswordStrIdx = (UsernameStrIdx+UsernameStrLen);
@@ -315,7 +315,7 @@ namespace wp_usb_hid
                 public string PasswordStr
                 {
                     get { return System.Text.Encoding.Default.GetString(Buf, PasswordStrIdx, PasswordStrLen); }
-                    set { Buffer.BlockCopy((System.Text.Encoding.ASCII.GetBytes(value)), 0, Buf, PasswordStrIdx, Math.Min(value.Length, (int)PasswordStrLen)); }
+                    set { Buffer.BlockCopy(System.Text.Encoding.ASCII.GetBytes(value), 0, Buf, PasswordStrIdx, Math.Min(value.Length, PasswordStrLen)); }
                 }
  
  
@@ -345,7 +345,7 @@ namespace wp_usb_hid
                 public string PrimaryDnsStr
                 {
                     get { return System.Text.Encoding.Default.GetString(Buf, PrimaryDnsStrIdx, PrimaryDnsStrLen); }
-                    set { Buffer.BlockCopy((System.Text.Encoding.ASCII.GetBytes(value)), 0, Buf, PrimaryDnsStrIdx, Math.Min(value.Length, (int)PrimaryDnsStrLen)); }
+                    set { Buffer.BlockCopy(System.Text.Encoding.ASCII.GetBytes(value), 0, Buf, PrimaryDnsStrIdx, Math.Min(value.Length, PrimaryDnsStrLen)); }
                 }
 
                 private const int SecondaryDnsStrIdx = (PrimaryDnsStrIdx+PrimaryDnsStrLen);
@@ -354,7 +354,7 @@ namespace wp_usb_hid
                 public string SecondaryDnsStr
                 {
                     get { return System.Text.Encoding.Default.GetString(Buf, SecondaryDnsStrIdx, SecondaryDnsStrLen); }
-                    set { Buffer.BlockCopy((System.Text.Encoding.ASCII.GetBytes(value)), 0, Buf, SecondaryDnsStrIdx, Math.Min(value.Length, (int)SecondaryDnsStrLen)); }
+                    set { Buffer.BlockCopy(System.Text.Encoding.ASCII.GetBytes(value), 0, Buf, SecondaryDnsStrIdx, Math.Min(value.Length, SecondaryDnsStrLen)); }
                 }
 
 
@@ -393,7 +393,7 @@ namespace wp_usb_hid
                 public string ServerAddressStr
                 {
                     get { return System.Text.Encoding.Default.GetString(Buf, ServerAddressStrIdx, ServerAddressStrLen); }
-                    set { Buffer.BlockCopy((System.Text.Encoding.ASCII.GetBytes(value)), 0, Buf, ServerAddressStrIdx, Math.Min(value.Length, (int)ServerAddressStrLen)); }
+                    set { Buffer.BlockCopy(System.Text.Encoding.ASCII.GetBytes(value), 0, Buf, ServerAddressStrIdx, Math.Min(value.Length, ServerAddressStrLen)); }
                 }
  
                 public byte[] Buf;
@@ -422,7 +422,7 @@ namespace wp_usb_hid
                 public string ServiceCentreStr
                 {
                     get { return System.Text.Encoding.Default.GetString(Buf, ServiceCentreStrIdx, ServiceCentreStrLen); }
-                    set { Buffer.BlockCopy((System.Text.Encoding.ASCII.GetBytes(value)), 0, Buf, ServiceCentreStrIdx, Math.Min(value.Length, (int)ServiceCentreStrLen)); }
+                    set { Buffer.BlockCopy(System.Text.Encoding.ASCII.GetBytes(value), 0, Buf, ServiceCentreStrIdx, Math.Min(value.Length, ServiceCentreStrLen)); }
                 }
 
                 private const int TrustedNumberStrIdx = (ServiceCentreStrIdx+ServiceCentreStrLen);
@@ -431,7 +431,7 @@ namespace wp_usb_hid
                 public string TrustedNumberStr
                 {
                     get { return System.Text.Encoding.Default.GetString(Buf, TrustedNumberStrIdx, TrustedNumberStrLen); }
-                    set { Buffer.BlockCopy((System.Text.Encoding.ASCII.GetBytes(value)), 0, Buf, TrustedNumberStrIdx, Math.Min(value.Length, (int)TrustedNumberStrLen)); }
+                    set { Buffer.BlockCopy(System.Text.Encoding.ASCII.GetBytes(value), 0, Buf, TrustedNumberStrIdx, Math.Min(value.Length, TrustedNumberStrLen)); }
                 }
  
                 private const int KeywordStrIdx = (TrustedNumberStrIdx+TrustedNumberStrLen);
@@ -440,7 +440,7 @@ namespace wp_usb_hid
                 public string KeywordStr
                 {
                     get { return System.Text.Encoding.Default.GetString(Buf, KeywordStrIdx, KeywordStrLen); }
-                    set { Buffer.BlockCopy((System.Text.Encoding.ASCII.GetBytes(value)), 0, Buf, KeywordStrIdx, Math.Min(value.Length, (int)KeywordStrLen)); }
+                    set { Buffer.BlockCopy(System.Text.Encoding.ASCII.GetBytes(value), 0, Buf, KeywordStrIdx, Math.Min(value.Length, KeywordStrLen)); }
                 }
 
 
@@ -471,7 +471,7 @@ namespace wp_usb_hid
                 public string CommandStr
                 {
                     get { return System.Text.Encoding.Default.GetString(Buf, CommandStrIdx, CommandStrLen); }
-                    set { Buffer.BlockCopy((System.Text.Encoding.ASCII.GetBytes(value)), 0, Buf, CommandStrIdx, Math.Min(value.Length, (int)CommandStrLen)); }
+                    set { Buffer.BlockCopy(System.Text.Encoding.ASCII.GetBytes(value), 0, Buf, CommandStrIdx, Math.Min(value.Length, CommandStrLen)); }
                 }
 
                 private const int ReplyStartPosIdx = (CommandStrIdx+CommandStrLen);
@@ -668,7 +668,7 @@ namespace wp_usb_hid
                 /// </summary>
                 public string Data 
                 {
-                        set { Buffer.BlockCopy((System.Text.Encoding.ASCII.GetBytes(value)), 0, Buf, DataIdx, value.Length); }
+                        set { Buffer.BlockCopy(System.Text.Encoding.ASCII.GetBytes(value), 0, Buf, DataIdx, value.Length); }
 		}
 
  

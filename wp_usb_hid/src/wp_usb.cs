@@ -1327,7 +1327,7 @@ namespace wp_usb_hid
 			// anything else.
 			System.Array.Resize(ref Buf, 64);
 			// Default to the required contents.
-			Buf[TypeIdx] = 97;
+			Buf[TypeIdx] = (byte)wp_msg_type.TYPE_EVENT_LOG_ERASE;
 		}
 		
 	}
@@ -1415,7 +1415,7 @@ namespace wp_usb_hid
 			// TempBuf is sized to DataLen so the Data copy exactly fills it.
 			System.Array.Resize(ref TempBuf, DataLen);
 			// Default to the required contents.
-			Buf[TypeIdx] = 96;
+			Buf[TypeIdx] = (byte)wp_msg_type.TYPE_EVENT_LOG_DOWNLOAD;
 		}
 	}
 	
@@ -1440,7 +1440,7 @@ namespace wp_usb_hid
 			// Type is preset in the constructor, so a new instance is ready to send.
 			System.Array.Resize(ref Buf, 64);
 			// Default to the required contents.
-			Buf[TypeIdx] = 99;
+			Buf[TypeIdx] = (byte)wp_msg_type.TYPE_SYSTEM_LOG_ERASE;
 		}
 
 	}
@@ -1489,7 +1489,7 @@ namespace wp_usb_hid
 			// Type is preset in the constructor, unlike wp_msg_test_event, which leaves it at 0.
 			System.Array.Resize(ref Buf, 64);
 			// Default to the required contents.
-			Buf[TypeIdx] = 103;
+			Buf[TypeIdx] = (byte)wp_msg_type.TYPE_SEND_TEST_SMS_EVENT;
 		}
 
 	}
