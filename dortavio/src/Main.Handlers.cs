@@ -6,6 +6,7 @@ using System.IO.Ports;
 using System.Diagnostics;
 using System.ComponentModel;
 using System.Text;
+using wp_usb_hid;
 
 namespace dortavio
 {
@@ -307,7 +308,7 @@ namespace dortavio
                 /* Open stream and reset try counter and state */
                 WpLogDownload.Stream = new StreamWriter(WpLogDownload.Filename);
                 WpLogDownload.ReadEntry = 0;
-                WpLogDownload.State = 0;
+                WpLogDownload.State = (int)WpLogDownload_t.State_t.INIT;
 
                 Poll.State = Poll_t.State_t.TIMER_POLL_STATE_EVENT_LOG_DOWNLOAD;
                 TimestampedEventListAdd("Downloading event log...");
@@ -336,7 +337,7 @@ namespace dortavio
                 /* Open stream and reset try counter and state */
                 WpLogDownload.Stream = new StreamWriter(WpLogDownload.Filename);
                 WpLogDownload.ReadEntry = 0;
-                WpLogDownload.State = 0;
+                WpLogDownload.State = (int)WpLogDownload_t.State_t.INIT;
 
                 Poll.State = Poll_t.State_t.TIMER_POLL_STATE_SYSTEM_LOG_DOWNLOAD;
                 TimestampedEventListAdd("Downloading system log...");
@@ -363,8 +364,8 @@ namespace dortavio
 
             /* Create a zero-padded software image that is a full number of blocks */
             idx = 0;
-            blocks = ((WpFwUpload.Length + 56 - 1) / 56);
-            bytes = 56 * blocks;
+            blocks = ((WpFwUpload.Length + wp_msg_dev_fw_hexline_wr.block_size - 1) / wp_msg_dev_fw_hexline_wr.block_size);
+            bytes = wp_msg_dev_fw_hexline_wr.block_size * blocks;
             WpFwUpload.data = new byte[bytes];
             for (idx = 0; idx < bytes; idx++)
             {
@@ -383,7 +384,7 @@ namespace dortavio
             fin.Close();
 
             /* Check that the firmware image is compatible */
-            byte[] compatible = System.Text.Encoding.ASCII.GetBytes("TALVIRIA_MK2");
+            byte[] compatible = System.Text.Encoding.ASCII.GetBytes(WpFwUpload_t.WP_FW_STR);
             if (WpFwUpload_t.ContainsSequence(WpFwUpload.data, compatible))
             {
                 /* Calculate CRC32 */
@@ -391,7 +392,7 @@ namespace dortavio
                 WpFwUpload.crc32 = crc32Object.block_checksum(WpFwUpload.data, bytes);
 
                 /* Initiate CRC32 process */
-                WpFwUpload.State = 0;
+                WpFwUpload.State = (int)WpFwUpload_t.State_t.INIT;
                 Poll.State = Poll_t.State_t.TIMER_POLL_STATE_FW_HEXLINE_WR;
                 TimestampedEventListAdd("Talviria FW upload started");
                 button_FwUpload.Enabled = false;
@@ -406,7 +407,7 @@ namespace dortavio
         private void button_FwUploadAbort_Click(object sender, EventArgs e)
         {
             TimestampedEventListAdd("Talviria FW upload aborted");
-            WpFwUpload.State = 2;
+            WpFwUpload.State = (int)WpFwUpload_t.State_t.DONE;
         }
 
         private void button2_Click(object sender, EventArgs e)

@@ -727,14 +727,14 @@ namespace dortavio
                                     {
                                         // Data block n starts at byte (n - 1) * 56. For example
                                         // block 3 sends bytes 112 to 167 of WpFwUpload.data.
-                                        msg.SetData(ref WpFwUpload.data, ((int)WpFwUpload.CurBlock - 1) * 56, 56);
+                                        msg.SetData(ref WpFwUpload.data, ((int)WpFwUpload.CurBlock - 1) * wp_msg_dev_fw_hexline_wr.block_size, wp_msg_dev_fw_hexline_wr.block_size);
                                     }
                                     msg.Type = (int)wp_msg_type.TYPE_DEVICE_FW_HEXLINE_WR;
                                     msg.BlockCount = (int)WpFwUpload.TotalBlocks;
                                     msg.BlockID = (int)WpFwUpload.CurBlock;
                                     // The byte count is always 56, including the CRC block, which
                                     // fills only 4 bytes from crcBytes.
-                                    msg.ByteCount_Result = 56;
+                                    msg.ByteCount_Result = wp_msg_dev_fw_hexline_wr.block_size;
                                     usb.WpDevice.SendData(msg.Buf);
 
                                     // After each send the upload waits in RX with a timestamp. The
@@ -765,7 +765,7 @@ namespace dortavio
                                     // of TickCount since the last block was sent. TickCount wraps
                                     // after about 24.9 days of uptime, which upsets this
                                     // comparison across the wrap.
-                                    if ((WpFwUpload.timer + 5000) < System.Environment.TickCount)
+                                    if ((WpFwUpload.timer + WpFwUpload_t.WP_FW_TICK_TIMEOUT) < System.Environment.TickCount)
                                     {
                                         TimestampedEventListAdd("Talviria FW upload failed - response timeout");
                                         WpFwUpload.State = (int)WpFwUpload_t.State_t.DONE;
