@@ -207,8 +207,8 @@ namespace wp_tests
             {
                 app.Click("button_SendTestDataEvent");
                 Assert.Equal("1", app.Text("Que"));
-                app.Until(() => app.Text("textBox3") == "DATA SENT");
-                Assert.Equal("STEP 5 of 5", app.Text("textBox2"));
+                app.Until(() => app.Text("textBox_DataStatus") == "DATA SENT");
+                Assert.Equal("STEP 5 of 5", app.Text("textBox_TestEventStep"));
                 Assert.Equal("0", app.Text("Que"));
                 foreach (string step in new[] { "Test data event queued OK", "Event recorded", "Modem Powered up",
                     "Modem on the Network", "Modem has Contacted the Server", "Server Acknowledged Event", "Communication Closed" })
@@ -290,7 +290,7 @@ namespace wp_tests
         private static void Choose(App app, string image)
         {
             app.Answer("Open", "Open", image);
-            app.Click("button4");
+            app.Click("button_UpdateFileBrowse");
             Assert.Equal(image, app.Text("textBox_UpdateFile"));
         }
 
@@ -395,7 +395,7 @@ namespace wp_tests
         {
             using (App app = new App())
             {
-                app.Click("button7");
+                app.Click("button_Advanced");
                 Form advanced = Application.OpenForms.Cast<Form>().Single(f => f.Text == "Advanced");
                 advanced.Controls["textBox_SmsKeyword"].Text = "DOSE";
                 app.Until(() => app.Text("textBox_SmsKeyword") == "DOSE");
@@ -414,7 +414,7 @@ namespace wp_tests
                 app.Device.Stub.State["ModemType"] = "";
                 app.Device.Stub.State["ModemFwVer"] = "";
                 app.Device.Stub.State["GpsLat"] = "";
-                app.Click("button1");
+                app.Click("button_Refresh");
                 app.Until(() => app.Text("textBox_GsmImei") == "357520070123456");
                 app.Pump(500);
                 Assert.Equal("ACQUIRING...", app.Text("textBox_ModemType"));
@@ -434,7 +434,7 @@ namespace wp_tests
             using (App app = new App())
             {
                 app.Device.Stub.State["Imei"] = "351111111111111";
-                app.Click("button1");
+                app.Click("button_Refresh");
                 Assert.Equal("ACQUIRING...", app.Text("textBox_GsmImei"));
                 app.Until(() => app.Text("textBox_GsmImei") == "351111111111111");
 

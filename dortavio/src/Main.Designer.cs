@@ -45,7 +45,7 @@ namespace dortavio
 
         private void checkBox_SimEnabled_Click(object sender, EventArgs e)
         {
-            label1.ForeColor = Color.Fuchsia;
+            label_SimEnabled.ForeColor = Color.Fuchsia;
         }
 
         private void label_HeartbeatInterval_Click(object sender, EventArgs e)
@@ -104,31 +104,31 @@ namespace dortavio
             this.textBox_ModemVersion = new System.Windows.Forms.TextBox();
             this.label_groupBox_Status_9 = new System.Windows.Forms.Label();
             this.textBox_GpsAvailable = new System.Windows.Forms.TextBox();
-            this.button6 = new System.Windows.Forms.Button();
+            this.button_Map = new System.Windows.Forms.Button();
             this.label_groupBox_Status_10 = new System.Windows.Forms.Label();
             this.textBox_FirmwareVer = new System.Windows.Forms.TextBox();
             this.label_groupBox_Status_11 = new System.Windows.Forms.Label();
             this.textBox_HardwareVer = new System.Windows.Forms.TextBox();
             this.label_groupBox_Status_12 = new System.Windows.Forms.Label();
             this.textBox_PillboxStatus = new System.Windows.Forms.TextBox();
-            this.button1 = new System.Windows.Forms.Button();
+            this.button_Refresh = new System.Windows.Forms.Button();
             this.groupBox_Data = new System.Windows.Forms.GroupBox();
             this.button_SendTestDataEvent = new System.Windows.Forms.Button();
             this.button_SendTestTimeSync = new System.Windows.Forms.Button();
             this.button_SendTestHeartBeat = new System.Windows.Forms.Button();
-            this.progressBar1 = new System.Windows.Forms.ProgressBar();
-            this.textBox2 = new System.Windows.Forms.TextBox();
-            this.textBox3 = new System.Windows.Forms.TextBox();
-            this.textBox1 = new System.Windows.Forms.TextBox();
+            this.progressBar_TestEvent = new System.Windows.Forms.ProgressBar();
+            this.textBox_TestEventStep = new System.Windows.Forms.TextBox();
+            this.textBox_DataStatus = new System.Windows.Forms.TextBox();
+            this.textBox_SmsStatus = new System.Windows.Forms.TextBox();
             this.Que = new System.Windows.Forms.TextBox();
-            this.Que0 = new System.Windows.Forms.TextBox();
+            this.QueTracked = new System.Windows.Forms.TextBox();
             this.QueE = new System.Windows.Forms.TextBox();
             this.QueS = new System.Windows.Forms.TextBox();
             this.pw = new System.Windows.Forms.TextBox();
             this.groupBox_Firmware = new System.Windows.Forms.GroupBox();
             this.label_UpdateFile = new System.Windows.Forms.Label();
             this.textBox_UpdateFile = new System.Windows.Forms.TextBox();
-            this.button4 = new System.Windows.Forms.Button();
+            this.button_UpdateFileBrowse = new System.Windows.Forms.Button();
             this.button_FwUpload = new System.Windows.Forms.Button();
             this.button_FwUploadAbort = new System.Windows.Forms.Button();
             this.progressFWUpld = new System.Windows.Forms.ProgressBar();
@@ -157,18 +157,18 @@ namespace dortavio
             this.textBox_EventLogTotal = new System.Windows.Forms.TextBox();
             this.button_EventLogDownload = new System.Windows.Forms.Button();
             this.button_EventLogErase = new System.Windows.Forms.Button();
-            this.button2 = new System.Windows.Forms.Button();
-            this.progressBar2 = new System.Windows.Forms.ProgressBar();
+            this.button_EventLogView = new System.Windows.Forms.Button();
+            this.progressBar_EventLogDownload = new System.Windows.Forms.ProgressBar();
             this.groupBox_SystemLog = new System.Windows.Forms.GroupBox();
             this.label_SystemLogUsed = new System.Windows.Forms.Label();
             this.textBox_SystemLogUsed = new System.Windows.Forms.TextBox();
-            this.slcnt = new System.Windows.Forms.Label();
+            this.label_SystemLogCount = new System.Windows.Forms.Label();
             this.button_SystemLogDownload = new System.Windows.Forms.Button();
             this.button_SystemLogErase = new System.Windows.Forms.Button();
-            this.button5 = new System.Windows.Forms.Button();
-            this.progressBar3 = new System.Windows.Forms.ProgressBar();
+            this.button_SystemLogView = new System.Windows.Forms.Button();
+            this.progressBar_SystemLogDownload = new System.Windows.Forms.ProgressBar();
             this.groupBox_Gsm = new System.Windows.Forms.GroupBox();
-            this.label1 = new System.Windows.Forms.Label();
+            this.label_SimEnabled = new System.Windows.Forms.Label();
             this.checkBox_SimEnabled = new System.Windows.Forms.CheckBox();
             this.label_groupBox_Gsm_1 = new System.Windows.Forms.Label();
             this.textBox_SimPin = new System.Windows.Forms.TextBox();
@@ -197,7 +197,7 @@ namespace dortavio
             this.textBox_SmsTrustedNumber = new System.Windows.Forms.TextBox();
             this.label_groupBox_Gsm_13 = new System.Windows.Forms.Label();
             this.textBox_SmsKeyword = new System.Windows.Forms.TextBox();
-            this.button7 = new System.Windows.Forms.Button();
+            this.button_Advanced = new System.Windows.Forms.Button();
             this.label_groupBox_Gsm_14 = new System.Windows.Forms.Label();
             this.textBox_UssdCommand = new System.Windows.Forms.TextBox();
             this.label_groupBox_Gsm_15 = new System.Windows.Forms.Label();
@@ -222,7 +222,7 @@ namespace dortavio
             this.aboutToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.openFileDialog = new System.Windows.Forms.OpenFileDialog();
             this.saveFileDialog = new System.Windows.Forms.SaveFileDialog();
-            this.backgroundWorker1 = new System.ComponentModel.BackgroundWorker();
+            this.backgroundWorker_ProcessEvents = new System.ComponentModel.BackgroundWorker();
             this.timer_poll = new System.Windows.Forms.Timer(this.components);
             this.RetryTimer = new System.Windows.Forms.Timer(this.components);
             this.RetryTimerE = new System.Windows.Forms.Timer(this.components);
@@ -269,14 +269,14 @@ namespace dortavio
             this.groupBox_Status.Controls.Add(this.textBox_ModemVersion);
             this.groupBox_Status.Controls.Add(this.label_groupBox_Status_9);
             this.groupBox_Status.Controls.Add(this.textBox_GpsAvailable);
-            this.groupBox_Status.Controls.Add(this.button6);
+            this.groupBox_Status.Controls.Add(this.button_Map);
             this.groupBox_Status.Controls.Add(this.label_groupBox_Status_10);
             this.groupBox_Status.Controls.Add(this.textBox_FirmwareVer);
             this.groupBox_Status.Controls.Add(this.label_groupBox_Status_11);
             this.groupBox_Status.Controls.Add(this.textBox_HardwareVer);
             this.groupBox_Status.Controls.Add(this.label_groupBox_Status_12);
             this.groupBox_Status.Controls.Add(this.textBox_PillboxStatus);
-            this.groupBox_Status.Controls.Add(this.button1);
+            this.groupBox_Status.Controls.Add(this.button_Refresh);
             this.groupBox_Status.Location = new System.Drawing.Point(10, 30);
             this.groupBox_Status.Name = "groupBox_Status";
             this.groupBox_Status.Size = new System.Drawing.Size(370, 405);
@@ -469,15 +469,15 @@ namespace dortavio
             this.textBox_GpsAvailable.Size = new System.Drawing.Size(170, 20);
             this.textBox_GpsAvailable.TabIndex = 10;
             // 
-            // button6
+            // button_Map
             // 
-            this.button6.Location = new System.Drawing.Point(300, 254);
-            this.button6.Name = "button6";
-            this.button6.Size = new System.Drawing.Size(60, 23);
-            this.button6.Text = "Map";
-            this.button6.TabIndex = 11;
-            this.button6.UseVisualStyleBackColor = true;
-            this.button6.Click += new System.EventHandler(this.button6_Click);
+            this.button_Map.Location = new System.Drawing.Point(300, 254);
+            this.button_Map.Name = "button_Map";
+            this.button_Map.Size = new System.Drawing.Size(60, 23);
+            this.button_Map.Text = "Map";
+            this.button_Map.TabIndex = 11;
+            this.button_Map.UseVisualStyleBackColor = true;
+            this.button_Map.Click += new System.EventHandler(this.button_Map_Click);
             // 
             // label_groupBox_Status_10
             // 
@@ -524,27 +524,27 @@ namespace dortavio
             this.textBox_PillboxStatus.Size = new System.Drawing.Size(170, 20);
             this.textBox_PillboxStatus.TabIndex = 14;
             // 
-            // button1
+            // button_Refresh
             // 
-            this.button1.Location = new System.Drawing.Point(125, 358);
-            this.button1.Name = "button1";
-            this.button1.Size = new System.Drawing.Size(100, 23);
-            this.button1.Text = "Refresh";
-            this.button1.TabIndex = 15;
-            this.button1.UseVisualStyleBackColor = true;
-            this.button1.Click += new System.EventHandler(this.button1_Click);
+            this.button_Refresh.Location = new System.Drawing.Point(125, 358);
+            this.button_Refresh.Name = "button_Refresh";
+            this.button_Refresh.Size = new System.Drawing.Size(100, 23);
+            this.button_Refresh.Text = "Refresh";
+            this.button_Refresh.TabIndex = 15;
+            this.button_Refresh.UseVisualStyleBackColor = true;
+            this.button_Refresh.Click += new System.EventHandler(this.button_Refresh_Click);
             // 
             // groupBox_Data
             // 
             this.groupBox_Data.Controls.Add(this.button_SendTestDataEvent);
             this.groupBox_Data.Controls.Add(this.button_SendTestTimeSync);
             this.groupBox_Data.Controls.Add(this.button_SendTestHeartBeat);
-            this.groupBox_Data.Controls.Add(this.progressBar1);
-            this.groupBox_Data.Controls.Add(this.textBox2);
-            this.groupBox_Data.Controls.Add(this.textBox3);
-            this.groupBox_Data.Controls.Add(this.textBox1);
+            this.groupBox_Data.Controls.Add(this.progressBar_TestEvent);
+            this.groupBox_Data.Controls.Add(this.textBox_TestEventStep);
+            this.groupBox_Data.Controls.Add(this.textBox_DataStatus);
+            this.groupBox_Data.Controls.Add(this.textBox_SmsStatus);
             this.groupBox_Data.Controls.Add(this.Que);
-            this.groupBox_Data.Controls.Add(this.Que0);
+            this.groupBox_Data.Controls.Add(this.QueTracked);
             this.groupBox_Data.Controls.Add(this.QueE);
             this.groupBox_Data.Controls.Add(this.QueS);
             this.groupBox_Data.Controls.Add(this.pw);
@@ -587,39 +587,39 @@ namespace dortavio
             this.button_SendTestHeartBeat.UseVisualStyleBackColor = true;
             this.button_SendTestHeartBeat.Click += new System.EventHandler(this.button_SendTestHeartBeat_Click_1);
             // 
-            // progressBar1
+            // progressBar_TestEvent
             // 
-            this.progressBar1.Location = new System.Drawing.Point(10, 52);
-            this.progressBar1.Name = "progressBar1";
-            this.progressBar1.Size = new System.Drawing.Size(350, 16);
-            this.progressBar1.Visible = false;
-            this.progressBar1.TabIndex = 3;
+            this.progressBar_TestEvent.Location = new System.Drawing.Point(10, 52);
+            this.progressBar_TestEvent.Name = "progressBar_TestEvent";
+            this.progressBar_TestEvent.Size = new System.Drawing.Size(350, 16);
+            this.progressBar_TestEvent.Visible = false;
+            this.progressBar_TestEvent.TabIndex = 3;
             // 
-            // textBox2
+            // textBox_TestEventStep
             // 
-            this.textBox2.Location = new System.Drawing.Point(10, 78);
-            this.textBox2.Name = "textBox2";
-            this.textBox2.ReadOnly = true;
-            this.textBox2.Size = new System.Drawing.Size(110, 20);
-            this.textBox2.TabIndex = 4;
+            this.textBox_TestEventStep.Location = new System.Drawing.Point(10, 78);
+            this.textBox_TestEventStep.Name = "textBox_TestEventStep";
+            this.textBox_TestEventStep.ReadOnly = true;
+            this.textBox_TestEventStep.Size = new System.Drawing.Size(110, 20);
+            this.textBox_TestEventStep.TabIndex = 4;
             // 
-            // textBox3
+            // textBox_DataStatus
             // 
-            this.textBox3.Location = new System.Drawing.Point(125, 78);
-            this.textBox3.Name = "textBox3";
-            this.textBox3.ReadOnly = true;
-            this.textBox3.Size = new System.Drawing.Size(115, 20);
-            this.textBox3.Text = "DATA";
-            this.textBox3.TabIndex = 5;
+            this.textBox_DataStatus.Location = new System.Drawing.Point(125, 78);
+            this.textBox_DataStatus.Name = "textBox_DataStatus";
+            this.textBox_DataStatus.ReadOnly = true;
+            this.textBox_DataStatus.Size = new System.Drawing.Size(115, 20);
+            this.textBox_DataStatus.Text = "DATA";
+            this.textBox_DataStatus.TabIndex = 5;
             // 
-            // textBox1
+            // textBox_SmsStatus
             // 
-            this.textBox1.Location = new System.Drawing.Point(245, 78);
-            this.textBox1.Name = "textBox1";
-            this.textBox1.ReadOnly = true;
-            this.textBox1.Size = new System.Drawing.Size(115, 20);
-            this.textBox1.Text = "SMS";
-            this.textBox1.TabIndex = 6;
+            this.textBox_SmsStatus.Location = new System.Drawing.Point(245, 78);
+            this.textBox_SmsStatus.Name = "textBox_SmsStatus";
+            this.textBox_SmsStatus.ReadOnly = true;
+            this.textBox_SmsStatus.Size = new System.Drawing.Size(115, 20);
+            this.textBox_SmsStatus.Text = "SMS";
+            this.textBox_SmsStatus.TabIndex = 6;
             // 
             // Que
             // 
@@ -630,14 +630,14 @@ namespace dortavio
             this.Que.Visible = false;
             this.Que.TabIndex = 7;
             // 
-            // Que0
+            // QueTracked
             // 
-            this.Que0.Location = new System.Drawing.Point(50, 100);
-            this.Que0.Name = "Que0";
-            this.Que0.Size = new System.Drawing.Size(30, 20);
-            this.Que0.Text = "0";
-            this.Que0.Visible = false;
-            this.Que0.TabIndex = 8;
+            this.QueTracked.Location = new System.Drawing.Point(50, 100);
+            this.QueTracked.Name = "QueTracked";
+            this.QueTracked.Size = new System.Drawing.Size(30, 20);
+            this.QueTracked.Text = "0";
+            this.QueTracked.Visible = false;
+            this.QueTracked.TabIndex = 8;
             // 
             // QueE
             // 
@@ -669,7 +669,7 @@ namespace dortavio
             // 
             this.groupBox_Firmware.Controls.Add(this.label_UpdateFile);
             this.groupBox_Firmware.Controls.Add(this.textBox_UpdateFile);
-            this.groupBox_Firmware.Controls.Add(this.button4);
+            this.groupBox_Firmware.Controls.Add(this.button_UpdateFileBrowse);
             this.groupBox_Firmware.Controls.Add(this.button_FwUpload);
             this.groupBox_Firmware.Controls.Add(this.button_FwUploadAbort);
             this.groupBox_Firmware.Controls.Add(this.progressFWUpld);
@@ -693,15 +693,15 @@ namespace dortavio
             this.textBox_UpdateFile.Size = new System.Drawing.Size(225, 20);
             this.textBox_UpdateFile.TabIndex = 0;
             // 
-            // button4
+            // button_UpdateFileBrowse
             // 
-            this.button4.Location = new System.Drawing.Point(290, 19);
-            this.button4.Name = "button4";
-            this.button4.Size = new System.Drawing.Size(70, 23);
-            this.button4.Text = "Browse...";
-            this.button4.TabIndex = 1;
-            this.button4.UseVisualStyleBackColor = true;
-            this.button4.Click += new System.EventHandler(this.button4_Click);
+            this.button_UpdateFileBrowse.Location = new System.Drawing.Point(290, 19);
+            this.button_UpdateFileBrowse.Name = "button_UpdateFileBrowse";
+            this.button_UpdateFileBrowse.Size = new System.Drawing.Size(70, 23);
+            this.button_UpdateFileBrowse.Text = "Browse...";
+            this.button_UpdateFileBrowse.TabIndex = 1;
+            this.button_UpdateFileBrowse.UseVisualStyleBackColor = true;
+            this.button_UpdateFileBrowse.Click += new System.EventHandler(this.button_UpdateFileBrowse_Click);
             // 
             // button_FwUpload
             // 
@@ -930,8 +930,8 @@ namespace dortavio
             this.groupBox_EventLog.Controls.Add(this.textBox_EventLogTotal);
             this.groupBox_EventLog.Controls.Add(this.button_EventLogDownload);
             this.groupBox_EventLog.Controls.Add(this.button_EventLogErase);
-            this.groupBox_EventLog.Controls.Add(this.button2);
-            this.groupBox_EventLog.Controls.Add(this.progressBar2);
+            this.groupBox_EventLog.Controls.Add(this.button_EventLogView);
+            this.groupBox_EventLog.Controls.Add(this.progressBar_EventLogDownload);
             this.groupBox_EventLog.Location = new System.Drawing.Point(390, 320);
             this.groupBox_EventLog.Name = "groupBox_EventLog";
             this.groupBox_EventLog.Size = new System.Drawing.Size(370, 110);
@@ -975,32 +975,32 @@ namespace dortavio
             this.button_EventLogErase.UseVisualStyleBackColor = true;
             this.button_EventLogErase.Click += new System.EventHandler(this.button_LogMedErase_Click);
             // 
-            // button2
+            // button_EventLogView
             // 
-            this.button2.Location = new System.Drawing.Point(240, 48);
-            this.button2.Name = "button2";
-            this.button2.Size = new System.Drawing.Size(110, 23);
-            this.button2.Text = "View...";
-            this.button2.TabIndex = 3;
-            this.button2.UseVisualStyleBackColor = true;
-            this.button2.Click += new System.EventHandler(this.button2_Click);
+            this.button_EventLogView.Location = new System.Drawing.Point(240, 48);
+            this.button_EventLogView.Name = "button_EventLogView";
+            this.button_EventLogView.Size = new System.Drawing.Size(110, 23);
+            this.button_EventLogView.Text = "View...";
+            this.button_EventLogView.TabIndex = 3;
+            this.button_EventLogView.UseVisualStyleBackColor = true;
+            this.button_EventLogView.Click += new System.EventHandler(this.button_EventLogView_Click);
             // 
-            // progressBar2
+            // progressBar_EventLogDownload
             // 
-            this.progressBar2.Location = new System.Drawing.Point(10, 80);
-            this.progressBar2.Name = "progressBar2";
-            this.progressBar2.Size = new System.Drawing.Size(350, 16);
-            this.progressBar2.TabIndex = 4;
+            this.progressBar_EventLogDownload.Location = new System.Drawing.Point(10, 80);
+            this.progressBar_EventLogDownload.Name = "progressBar_EventLogDownload";
+            this.progressBar_EventLogDownload.Size = new System.Drawing.Size(350, 16);
+            this.progressBar_EventLogDownload.TabIndex = 4;
             // 
             // groupBox_SystemLog
             // 
             this.groupBox_SystemLog.Controls.Add(this.label_SystemLogUsed);
             this.groupBox_SystemLog.Controls.Add(this.textBox_SystemLogUsed);
-            this.groupBox_SystemLog.Controls.Add(this.slcnt);
+            this.groupBox_SystemLog.Controls.Add(this.label_SystemLogCount);
             this.groupBox_SystemLog.Controls.Add(this.button_SystemLogDownload);
             this.groupBox_SystemLog.Controls.Add(this.button_SystemLogErase);
-            this.groupBox_SystemLog.Controls.Add(this.button5);
-            this.groupBox_SystemLog.Controls.Add(this.progressBar3);
+            this.groupBox_SystemLog.Controls.Add(this.button_SystemLogView);
+            this.groupBox_SystemLog.Controls.Add(this.progressBar_SystemLogDownload);
             this.groupBox_SystemLog.Location = new System.Drawing.Point(390, 435);
             this.groupBox_SystemLog.Name = "groupBox_SystemLog";
             this.groupBox_SystemLog.Size = new System.Drawing.Size(370, 110);
@@ -1022,12 +1022,12 @@ namespace dortavio
             this.textBox_SystemLogUsed.Size = new System.Drawing.Size(60, 20);
             this.textBox_SystemLogUsed.TabIndex = 0;
             // 
-            // slcnt
+            // label_SystemLogCount
             // 
-            this.slcnt.Location = new System.Drawing.Point(190, 23);
-            this.slcnt.Name = "slcnt";
-            this.slcnt.Size = new System.Drawing.Size(80, 17);
-            this.slcnt.Text = "";
+            this.label_SystemLogCount.Location = new System.Drawing.Point(190, 23);
+            this.label_SystemLogCount.Name = "label_SystemLogCount";
+            this.label_SystemLogCount.Size = new System.Drawing.Size(80, 17);
+            this.label_SystemLogCount.Text = "";
             // 
             // button_SystemLogDownload
             // 
@@ -1051,26 +1051,26 @@ namespace dortavio
             this.button_SystemLogErase.UseVisualStyleBackColor = true;
             this.button_SystemLogErase.Click += new System.EventHandler(this.button_SystemLogErase_Click);
             // 
-            // button5
+            // button_SystemLogView
             // 
-            this.button5.Location = new System.Drawing.Point(240, 48);
-            this.button5.Name = "button5";
-            this.button5.Size = new System.Drawing.Size(110, 23);
-            this.button5.Text = "View...";
-            this.button5.TabIndex = 3;
-            this.button5.UseVisualStyleBackColor = true;
-            this.button5.Click += new System.EventHandler(this.button5_Click);
+            this.button_SystemLogView.Location = new System.Drawing.Point(240, 48);
+            this.button_SystemLogView.Name = "button_SystemLogView";
+            this.button_SystemLogView.Size = new System.Drawing.Size(110, 23);
+            this.button_SystemLogView.Text = "View...";
+            this.button_SystemLogView.TabIndex = 3;
+            this.button_SystemLogView.UseVisualStyleBackColor = true;
+            this.button_SystemLogView.Click += new System.EventHandler(this.button_SystemLogView_Click);
             // 
-            // progressBar3
+            // progressBar_SystemLogDownload
             // 
-            this.progressBar3.Location = new System.Drawing.Point(10, 80);
-            this.progressBar3.Name = "progressBar3";
-            this.progressBar3.Size = new System.Drawing.Size(350, 16);
-            this.progressBar3.TabIndex = 4;
+            this.progressBar_SystemLogDownload.Location = new System.Drawing.Point(10, 80);
+            this.progressBar_SystemLogDownload.Name = "progressBar_SystemLogDownload";
+            this.progressBar_SystemLogDownload.Size = new System.Drawing.Size(350, 16);
+            this.progressBar_SystemLogDownload.TabIndex = 4;
             // 
             // groupBox_Gsm
             // 
-            this.groupBox_Gsm.Controls.Add(this.label1);
+            this.groupBox_Gsm.Controls.Add(this.label_SimEnabled);
             this.groupBox_Gsm.Controls.Add(this.checkBox_SimEnabled);
             this.groupBox_Gsm.Controls.Add(this.label_groupBox_Gsm_1);
             this.groupBox_Gsm.Controls.Add(this.textBox_SimPin);
@@ -1099,7 +1099,7 @@ namespace dortavio
             this.groupBox_Gsm.Controls.Add(this.textBox_SmsTrustedNumber);
             this.groupBox_Gsm.Controls.Add(this.label_groupBox_Gsm_13);
             this.groupBox_Gsm.Controls.Add(this.textBox_SmsKeyword);
-            this.groupBox_Gsm.Controls.Add(this.button7);
+            this.groupBox_Gsm.Controls.Add(this.button_Advanced);
             this.groupBox_Gsm.Controls.Add(this.label_groupBox_Gsm_14);
             this.groupBox_Gsm.Controls.Add(this.textBox_UssdCommand);
             this.groupBox_Gsm.Controls.Add(this.label_groupBox_Gsm_15);
@@ -1113,12 +1113,12 @@ namespace dortavio
             this.groupBox_Gsm.Text = "GSM configuration";
             this.groupBox_Gsm.TabIndex = 6;
             // 
-            // label1
+            // label_SimEnabled
             // 
-            this.label1.Location = new System.Drawing.Point(10, 23);
-            this.label1.Name = "label1";
-            this.label1.Size = new System.Drawing.Size(130, 17);
-            this.label1.Text = "SIM PIN enabled";
+            this.label_SimEnabled.Location = new System.Drawing.Point(10, 23);
+            this.label_SimEnabled.Name = "label_SimEnabled";
+            this.label_SimEnabled.Size = new System.Drawing.Size(130, 17);
+            this.label_SimEnabled.Text = "SIM PIN enabled";
             // 
             // checkBox_SimEnabled
             // 
@@ -1339,15 +1339,15 @@ namespace dortavio
             this.textBox_SmsKeyword.TabIndex = 14;
             this.textBox_SmsKeyword.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this.textBox_SmsKeyword_KeyPress);
             // 
-            // button7
+            // button_Advanced
             // 
-            this.button7.Location = new System.Drawing.Point(250, 371);
-            this.button7.Name = "button7";
-            this.button7.Size = new System.Drawing.Size(95, 23);
-            this.button7.Text = "Advanced...";
-            this.button7.TabIndex = 15;
-            this.button7.UseVisualStyleBackColor = true;
-            this.button7.Click += new System.EventHandler(this.button7_Click);
+            this.button_Advanced.Location = new System.Drawing.Point(250, 371);
+            this.button_Advanced.Name = "button_Advanced";
+            this.button_Advanced.Size = new System.Drawing.Size(95, 23);
+            this.button_Advanced.Text = "Advanced...";
+            this.button_Advanced.TabIndex = 15;
+            this.button_Advanced.UseVisualStyleBackColor = true;
+            this.button_Advanced.Click += new System.EventHandler(this.button_Advanced_Click);
             // 
             // label_groupBox_Gsm_14
             // 
@@ -1526,12 +1526,12 @@ namespace dortavio
             this.aboutToolStripMenuItem.Text = "&About";
             this.aboutToolStripMenuItem.Click += new System.EventHandler(this.aboutToolStripMenuItem_Click);
             // 
-            // backgroundWorker1
+            // backgroundWorker_ProcessEvents
             // 
-            this.backgroundWorker1.WorkerReportsProgress = true;
-            this.backgroundWorker1.DoWork += new System.ComponentModel.DoWorkEventHandler(this.OnBackgroundDoWork);
-            this.backgroundWorker1.ProgressChanged += new System.ComponentModel.ProgressChangedEventHandler(this.OnBackgroundDoProgressChanged);
-            this.backgroundWorker1.RunWorkerCompleted += new System.ComponentModel.RunWorkerCompletedEventHandler(this.OnBackgroundDone);
+            this.backgroundWorker_ProcessEvents.WorkerReportsProgress = true;
+            this.backgroundWorker_ProcessEvents.DoWork += new System.ComponentModel.DoWorkEventHandler(this.OnBackgroundDoWork);
+            this.backgroundWorker_ProcessEvents.ProgressChanged += new System.ComponentModel.ProgressChangedEventHandler(this.OnBackgroundDoProgressChanged);
+            this.backgroundWorker_ProcessEvents.RunWorkerCompleted += new System.ComponentModel.RunWorkerCompletedEventHandler(this.OnBackgroundDone);
             // 
             // timer_poll
             // 
@@ -1636,31 +1636,31 @@ namespace dortavio
         private System.Windows.Forms.TextBox textBox_ModemVersion;
         private System.Windows.Forms.Label label_groupBox_Status_9;
         private System.Windows.Forms.TextBox textBox_GpsAvailable;
-        private System.Windows.Forms.Button button6;
+        private System.Windows.Forms.Button button_Map;
         private System.Windows.Forms.Label label_groupBox_Status_10;
         private System.Windows.Forms.TextBox textBox_FirmwareVer;
         private System.Windows.Forms.Label label_groupBox_Status_11;
         private System.Windows.Forms.TextBox textBox_HardwareVer;
         private System.Windows.Forms.Label label_groupBox_Status_12;
         private System.Windows.Forms.TextBox textBox_PillboxStatus;
-        private System.Windows.Forms.Button button1;
+        private System.Windows.Forms.Button button_Refresh;
         private System.Windows.Forms.GroupBox groupBox_Data;
         private System.Windows.Forms.Button button_SendTestDataEvent;
         private System.Windows.Forms.Button button_SendTestTimeSync;
         private System.Windows.Forms.Button button_SendTestHeartBeat;
-        private System.Windows.Forms.ProgressBar progressBar1;
-        private System.Windows.Forms.TextBox textBox2;
-        private System.Windows.Forms.TextBox textBox3;
-        private System.Windows.Forms.TextBox textBox1;
+        private System.Windows.Forms.ProgressBar progressBar_TestEvent;
+        private System.Windows.Forms.TextBox textBox_TestEventStep;
+        private System.Windows.Forms.TextBox textBox_DataStatus;
+        private System.Windows.Forms.TextBox textBox_SmsStatus;
         private System.Windows.Forms.TextBox Que;
-        private System.Windows.Forms.TextBox Que0;
+        private System.Windows.Forms.TextBox QueTracked;
         private System.Windows.Forms.TextBox QueE;
         private System.Windows.Forms.TextBox QueS;
         private System.Windows.Forms.TextBox pw;
         private System.Windows.Forms.GroupBox groupBox_Firmware;
         private System.Windows.Forms.Label label_UpdateFile;
         private System.Windows.Forms.TextBox textBox_UpdateFile;
-        private System.Windows.Forms.Button button4;
+        private System.Windows.Forms.Button button_UpdateFileBrowse;
         private System.Windows.Forms.Button button_FwUpload;
         private System.Windows.Forms.Button button_FwUploadAbort;
         private System.Windows.Forms.ProgressBar progressFWUpld;
@@ -1689,18 +1689,18 @@ namespace dortavio
         private System.Windows.Forms.TextBox textBox_EventLogTotal;
         private System.Windows.Forms.Button button_EventLogDownload;
         private System.Windows.Forms.Button button_EventLogErase;
-        private System.Windows.Forms.Button button2;
-        private System.Windows.Forms.ProgressBar progressBar2;
+        private System.Windows.Forms.Button button_EventLogView;
+        private System.Windows.Forms.ProgressBar progressBar_EventLogDownload;
         private System.Windows.Forms.GroupBox groupBox_SystemLog;
         private System.Windows.Forms.Label label_SystemLogUsed;
         private System.Windows.Forms.TextBox textBox_SystemLogUsed;
-        private System.Windows.Forms.Label slcnt;
+        private System.Windows.Forms.Label label_SystemLogCount;
         private System.Windows.Forms.Button button_SystemLogDownload;
         private System.Windows.Forms.Button button_SystemLogErase;
-        private System.Windows.Forms.Button button5;
-        private System.Windows.Forms.ProgressBar progressBar3;
+        private System.Windows.Forms.Button button_SystemLogView;
+        private System.Windows.Forms.ProgressBar progressBar_SystemLogDownload;
         private System.Windows.Forms.GroupBox groupBox_Gsm;
-        private System.Windows.Forms.Label label1;
+        private System.Windows.Forms.Label label_SimEnabled;
         private System.Windows.Forms.CheckBox checkBox_SimEnabled;
         private System.Windows.Forms.Label label_groupBox_Gsm_1;
         private System.Windows.Forms.TextBox textBox_SimPin;
@@ -1729,7 +1729,7 @@ namespace dortavio
         private System.Windows.Forms.TextBox textBox_SmsTrustedNumber;
         private System.Windows.Forms.Label label_groupBox_Gsm_13;
         private System.Windows.Forms.TextBox textBox_SmsKeyword;
-        private System.Windows.Forms.Button button7;
+        private System.Windows.Forms.Button button_Advanced;
         private System.Windows.Forms.Label label_groupBox_Gsm_14;
         private System.Windows.Forms.TextBox textBox_UssdCommand;
         private System.Windows.Forms.Label label_groupBox_Gsm_15;
@@ -1754,7 +1754,7 @@ namespace dortavio
         private System.Windows.Forms.ToolStripMenuItem aboutToolStripMenuItem;
         private System.Windows.Forms.OpenFileDialog openFileDialog;
         private System.Windows.Forms.SaveFileDialog saveFileDialog;
-        private System.ComponentModel.BackgroundWorker backgroundWorker1;
+        private System.ComponentModel.BackgroundWorker backgroundWorker_ProcessEvents;
         private System.Windows.Forms.Timer timer_poll;
         private System.Windows.Forms.Timer RetryTimer;
         private System.Windows.Forms.Timer RetryTimerE;

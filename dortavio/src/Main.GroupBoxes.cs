@@ -274,7 +274,7 @@ namespace dortavio
 			label_EnableSmsFallback.ForeColor = global::System.Drawing.SystemColors.ControlText;
 			checkBox_PackEventsSms.Checked = false;
 			label_PackEventsSms.ForeColor = global::System.Drawing.SystemColors.ControlText;
-			label1.ForeColor = global::System.Drawing.SystemColors.ControlText;
+			label_SimEnabled.ForeColor = global::System.Drawing.SystemColors.ControlText;
 			numericUpDown_MaxSmsEventsDay.Value = 0m;
 			numericUpDown_MaxSmsEventsDay.BackColor = global::System.Drawing.SystemColors.Control;
 			comboBox_HeartbeatInterval.Text = "Never";
@@ -295,7 +295,7 @@ namespace dortavio
 			label_EnableSmsFallback.ForeColor = global::System.Drawing.SystemColors.ControlText;
 			checkBox_PackEventsSms.Checked = ReportCfg.bPackMultipleEventsSms;
 			label_PackEventsSms.ForeColor = global::System.Drawing.SystemColors.ControlText;
-			label1.ForeColor = global::System.Drawing.SystemColors.ControlText;
+			label_SimEnabled.ForeColor = global::System.Drawing.SystemColors.ControlText;
 			numericUpDown_MaxSmsEventsDay.Value = (decimal)ReportCfg.MaxSmsEventsPerDay;
 			numericUpDown_MaxSmsEventsDay.BackColor = global::System.Drawing.SystemColors.Window;
 			switch (ReportCfg.HeartbeatInterval)
@@ -565,7 +565,7 @@ namespace dortavio
 			}
 		}
 
-		private void button4_Click(global::System.Object sender, global::System.EventArgs e)
+		private void button_UpdateFileBrowse_Click(global::System.Object sender, global::System.EventArgs e)
 		{
 			openFileDialog.InitialDirectory = m_DataDirName;
 			openFileDialog.DefaultExt = ".bin";

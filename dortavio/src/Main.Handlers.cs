@@ -410,7 +410,7 @@ namespace dortavio
             WpFwUpload.State = (int)WpFwUpload_t.State_t.DONE;
         }
 
-        private void button2_Click(object sender, EventArgs e)
+        private void button_EventLogView_Click(object sender, EventArgs e)
         {
             /* Set open file dialog filter */
             openFileDialog.DefaultExt = ".txt";
@@ -427,7 +427,7 @@ namespace dortavio
             }
         }
 
-        private void button5_Click(object sender, EventArgs e)
+        private void button_SystemLogView_Click(object sender, EventArgs e)
         {
             /* Set open file dialog filter */
             openFileDialog.DefaultExt = ".txt";
@@ -444,7 +444,7 @@ namespace dortavio
             }
         }
 
-        private void button6_Click(object sender, EventArgs e)
+        private void button_Map_Click(object sender, EventArgs e)
         {
             if (textBox_GpsAvailable.Text != "")
             {
@@ -464,21 +464,21 @@ namespace dortavio
                 MessageBox.Show("Your device Date/Time is " + textBox_TimeDate.Text + " . Set the Date/Time to current time before deploying the device!", "Battery Not Fully Charged", MessageBoxButtons.OK, MessageBoxIcon.Warning);
             }
 
-            textBox1.Text = "SMS";
-            textBox3.Text = "DATA";
+            textBox_SmsStatus.Text = "SMS";
+            textBox_DataStatus.Text = "DATA";
 
-            progressBar1.Enabled = false;
-            progressBar1.Visible = true;
-            progressBar1.Value = 5;
+            progressBar_TestEvent.Enabled = false;
+            progressBar_TestEvent.Visible = true;
+            progressBar_TestEvent.Value = 5;
 
-            textBox3.BackColor = System.Drawing.Color.Salmon;
+            textBox_DataStatus.BackColor = System.Drawing.Color.Salmon;
             Poll.State = Poll_t.State_t.TIMER_POLL_STATE_SEND_TEST_DATA_EVENT;
             TimestampedEventListAdd("Queueing test data event...");
 
             int c = System.Convert.ToInt32(Que.Text);
             c++;
             Que.Text = System.Convert.ToString(c);
-            Que0.Text = "1";
+            QueTracked.Text = "1";
 
             RetryTimer.Enabled = true;
               }
@@ -495,7 +495,7 @@ namespace dortavio
             TimestampedEventListAdd("Queueing test heartbeat event...");
         }
 
-        private void button7_Click(object sender, EventArgs e)
+        private void button_Advanced_Click(object sender, EventArgs e)
         {
             if ((WpAdvanced == null) || (WpAdvanced.Visible == false))
             {
@@ -590,12 +590,12 @@ namespace dortavio
 
         }
 
-        private void textBox2_TextChanged(object sender, EventArgs e)
+        private void textBox_TestEventStep_TextChanged(object sender, EventArgs e)
         {
 
         }
 
-        private void textBox3_TextChanged(object sender, EventArgs e)
+        private void textBox_DataStatus_TextChanged(object sender, EventArgs e)
         {
 
         }
@@ -749,7 +749,7 @@ namespace dortavio
 
         private void OnProcessEvents(object sender, EventArgs e)
         {
-            if ((backgroundWorker1.IsBusy != true))
+            if ((backgroundWorker_ProcessEvents.IsBusy != true))
             {
                 /* Set open file dialog filter */
                 openFileDialog.InitialDirectory = m_DataDirName;
@@ -765,7 +765,7 @@ namespace dortavio
                     progressBarEventUpload.Enabled = true;
                     progressBarEventUpload.Visible = true;
                     g_FileList = openFileDialog.FileNames;
-                    backgroundWorker1.RunWorkerAsync(g_FileList);
+                    backgroundWorker_ProcessEvents.RunWorkerAsync(g_FileList);
                 }
             }
         }
@@ -939,7 +939,7 @@ namespace dortavio
 
         }
 
-        private void button1_Click(object sender, EventArgs e)
+        private void button_Refresh_Click(object sender, EventArgs e)
         {
               refresh();
         }

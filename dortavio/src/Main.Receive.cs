@@ -246,7 +246,7 @@ namespace dortavio {
                         Buffer.BlockCopy(wp_msg.Buffer, 0,
                                          _wp_msg_log_download.Buf, 0, wp_msg.Buffer.Length);
 						@global.logsyscnt = @global.logsyscnt + wp_msg.Buffer.Length; 
-						slcnt.Text = Convert.ToString(@global.logsyscnt);
+						label_SystemLogCount.Text = Convert.ToString(@global.logsyscnt);
 
 						// Convert Used String into bytes;
 						string InByteStr01 = textBox_SystemLogUsed.Text;
@@ -271,7 +271,7 @@ namespace dortavio {
 						// Each burst is simillar to a event 
 						//and can take 6 packets to put together ;< 350 events log
 						if (syslogpos > 100) syslogpos = 100;
-						progressBar3.Value=syslogpos;
+						progressBar_SystemLogDownload.Value=syslogpos;
 
                         WpLogDownload.Stream.Write(Encoding.Default.GetString(
                             _wp_msg_log_download.Data,
@@ -287,10 +287,10 @@ namespace dortavio {
                             //	Reached Byte Zero files - download complete
                             if (_wp_msg_log_download.BurstTotal == 0)
                             {								
-								progressBar3.Value = 100;					
+								progressBar_SystemLogDownload.Value = 100;					
                                 WpLogDownload.Stream.Close();
 								@global.logsyscnt = 0;
-								progressBar3.Value = 0;
+								progressBar_SystemLogDownload.Value = 0;
 								
 						        TimestampedEventListAdd("System log downloaded OK (? events)");
 
@@ -335,7 +335,7 @@ namespace dortavio {
 							// Displays event logs downloaded by adding 1 to each event that has locatltime
 							if (logpos > 100) logpos = 100;		
 							// Can count more events than are in event log
-							progressBar2.Value=logpos;  
+							progressBar_EventLogDownload.Value=logpos;  
 						}
                         WpLogDownload.Stream.Write(Encoding.Default.GetString(
                             _wp_msg_log_download.Data,
@@ -348,14 +348,14 @@ namespace dortavio {
                             //	Reached Byte Zero files - download complete
                             if (_wp_msg_log_download.BurstTotal == 0)
                             {								
-								progressBar2.Value = 100;					
+								progressBar_EventLogDownload.Value = 100;					
 								Thread.Sleep(0);
 
                                 WpLogDownload.Stream.Close();
 
 						        TimestampedEventListAdd("Event log downloaded OK (? events)");
 
-								progressBar2.Value = 0;
+								progressBar_EventLogDownload.Value = 0;
 								@global.logeventcnt = 0;
 
                                 WpLogDownload.State = WpLogDownload_t.states.WP_LOG_DOWNLOAD_COMPLETE;
@@ -442,82 +442,82 @@ namespace dortavio {
                 }
                 
 				// Debug text is scanned for modem progress strings. Steps 1 to 5 advance only
-				// while Que0 is "1", that is, while a test event is being tracked.
+				// while QueTracked is "1", that is, while a test event is being tracked.
 				if(wp_msg.Buffer[0] == (byte)wp_msg_dev_id.DBG_MESSAGE)
                 {
                     String tstr = System.Text.Encoding.UTF8.GetString(wp_msg.Buffer, 0, wp_msg.Buffer.Length);
 
-					if(tstr.Contains("EventlogTail=") && Que0.Text == "1" ) 
+					if(tstr.Contains("EventlogTail=") && QueTracked.Text == "1" ) 
 	                {	
-						textBox2.Text = "STEP 1 of 5";	
-						progressBar1.Value = 20;
+						textBox_TestEventStep.Text = "STEP 1 of 5";	
+						progressBar_TestEvent.Value = 20;
 						TimestampedEventListAdd("Event recorded");
 
 					}
 
-					if(tstr.Contains("module on OK") && Que0.Text == "1" ) 
+					if(tstr.Contains("module on OK") && QueTracked.Text == "1" ) 
 	                {	
-						textBox2.Text = "STEP 2 of 5";	
-						progressBar1.Value = 40;
+						textBox_TestEventStep.Text = "STEP 2 of 5";	
+						progressBar_TestEvent.Value = 40;
 						TimestampedEventListAdd("Modem Powered up");	
 					}
 
-					if(tstr.Contains("IfUp OK") && Que0.Text == "1" ) 
+					if(tstr.Contains("IfUp OK") && QueTracked.Text == "1" ) 
 	                {
-						textBox2.Text = "STEP 3 of 5";	
-						progressBar1.Value = 60;
+						textBox_TestEventStep.Text = "STEP 3 of 5";	
+						progressBar_TestEvent.Value = 60;
 						TimestampedEventListAdd("Modem on the Network");
 					}
-					if(tstr.Contains("Socket open OK") && Que0.Text == "1" ) 
+					if(tstr.Contains("Socket open OK") && QueTracked.Text == "1" ) 
 	                {
-						textBox2.Text = "STEP 4 of 5";	
-						progressBar1.Value = 80;
+						textBox_TestEventStep.Text = "STEP 4 of 5";	
+						progressBar_TestEvent.Value = 80;
 						TimestampedEventListAdd("Modem has Contacted the Server");
 					}
-					// Server acknowledgement is the last step; setting Que0 to "0" stops later
+					// Server acknowledgement is the last step; setting QueTracked to "0" stops later
 					// strings from moving the bar again.
-					if(tstr.Contains("Server acked event") && Que0.Text == "1" ) 
+					if(tstr.Contains("Server acked event") && QueTracked.Text == "1" ) 
 	                {
-						textBox2.Text = "STEP 5 of 5";	
-						progressBar1.Value = 100;
+						textBox_TestEventStep.Text = "STEP 5 of 5";	
+						progressBar_TestEvent.Value = 100;
 						TimestampedEventListAdd("Server Acknowledged Event");
-						textBox3.BackColor = Color.LightGreen;
-						progressBar1.Enabled = false;
-						Que0.Text = "0";
-						textBox3.Text = "DATA SENT";
+						textBox_DataStatus.BackColor = Color.LightGreen;
+						progressBar_TestEvent.Enabled = false;
+						QueTracked.Text = "0";
+						textBox_DataStatus.Text = "DATA SENT";
 					}
 					if(tstr.Contains("Test mode enabled OK"))
 					{
 						TimestampedEventListAdd("TESTMODE : Ready");
 					}
-					// The SMS results below are not gated on Que0; each of them ends tracking by
-					// setting Que0 to "0".
+					// The SMS results below are not gated on QueTracked; each of them ends tracking by
+					// setting QueTracked to "0".
 					if(tstr.Contains("Event Fallback to SMS"))
 	                {							
-						textBox1.BackColor = Color.Orange;
-						progressBar1.Value = 90;
+						textBox_SmsStatus.BackColor = Color.Orange;
+						progressBar_TestEvent.Value = 90;
 						TimestampedEventListAdd("SMS Fallback");
-						progressBar1.Enabled = false;
-						Que0.Text = "0";
-						textBox1.Text = "SMS Fallback";
+						progressBar_TestEvent.Enabled = false;
+						QueTracked.Text = "0";
+						textBox_SmsStatus.Text = "SMS Fallback";
 					}
 					if(tstr.Contains("SMS Failed"))
 	                {							
-						textBox1.BackColor = Color.Salmon;
-						progressBar1.Value = 100;
+						textBox_SmsStatus.BackColor = Color.Salmon;
+						progressBar_TestEvent.Value = 100;
 						TimestampedEventListAdd("SMS Failed");
-						progressBar1.Enabled = false;
-						Que0.Text = "0";
-						textBox1.Text = "SMS Failed";
+						progressBar_TestEvent.Enabled = false;
+						QueTracked.Text = "0";
+						textBox_SmsStatus.Text = "SMS Failed";
 					}
 					if(tstr.Contains("SMS Sent") || tstr.Contains("SMS sent"))
 	                {							
-						textBox1.BackColor = Color.LightGreen;
-						progressBar1.Value = 100;
+						textBox_SmsStatus.BackColor = Color.LightGreen;
+						progressBar_TestEvent.Value = 100;
 						TimestampedEventListAdd("SMS Sent");
-						progressBar1.Enabled = false;
-						Que0.Text = "0";
-						textBox1.Text = "SMS Sent";
+						progressBar_TestEvent.Enabled = false;
+						QueTracked.Text = "0";
+						textBox_SmsStatus.Text = "SMS Sent";
 					}
 
 					string substr6 = "Socket closed";
@@ -526,16 +526,16 @@ namespace dortavio {
 					// is hidden and reset in every case.
 					if(tstr.Contains(substr6)) 
 	                {	
-						if(textBox1.Text == "SMS Fallback")
+						if(textBox_SmsStatus.Text == "SMS Fallback")
 						{					
-							textBox1.BackColor = Color.LightGreen;
-							textBox1.Text = "SMS Sent";
-							progressBar1.Value = 100;
+							textBox_SmsStatus.BackColor = Color.LightGreen;
+							textBox_SmsStatus.Text = "SMS Sent";
+							progressBar_TestEvent.Value = 100;
 							TimestampedEventListAdd("SMS Sent");
-							progressBar1.Enabled = false;
+							progressBar_TestEvent.Enabled = false;
 						}
-							progressBar1.Visible = false;
-							progressBar1.Value = 0;
+							progressBar_TestEvent.Visible = false;
+							progressBar_TestEvent.Value = 0;
 							TimestampedEventListAdd("Communication Closed");
 					}
 
@@ -543,7 +543,7 @@ namespace dortavio {
 	                // "(1)" in debug text hides the progress bar.
 	                if(tstr.Contains(substr11))
 	                {
-		                progressBar1.Visible = false;
+		                progressBar_TestEvent.Visible = false;
 	                }
 				}
 
@@ -560,7 +560,7 @@ namespace dortavio {
 					string substr12 = "(1)";
 	                if(tstr2.Contains(substr12))
 	                {
-		                progressBar1.Visible = false;
+		                progressBar_TestEvent.Visible = false;
                         // Returning here skips setting NewFlag, though no packet that reaches this
                         // branch would set it anyway.
                         return;
@@ -577,7 +577,7 @@ namespace dortavio {
 
 	                if(tstr3.Contains(substr13))
 	                {
-						progressBar1.Visible = false;
+						progressBar_TestEvent.Visible = false;
                         return;
 	                }
 				}
