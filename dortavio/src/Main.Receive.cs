@@ -155,7 +155,7 @@ namespace dortavio {
                         WpSimCfg _WpSimCfg = new WpSimCfg();
                         // The device sends the PIN flag as a number; any nonzero value means
                         // enabled.
-                        _WpSimCfg.PinEnabled    = Convert.ToBoolean(_wp_msg_sim_cfg.PinEnabled);
+                        _WpSimCfg.PinEnabled    = _wp_msg_sim_cfg.PinEnabled;
                         _WpSimCfg.Pin           = _wp_msg_sim_cfg.PinStr;
                         _WpSimCfg.Puk           = _wp_msg_sim_cfg.PukStr;
                         _WpSimCfg.Msisdn        = _wp_msg_sim_cfg.MsisdnStr;
@@ -198,7 +198,7 @@ namespace dortavio {
 						// Create new structure based on what is in _wp_msg_server_cfg
                         WpServerCfg _WpServerCfg = new WpServerCfg();
                         // Any nonzero protocol byte becomes true.
-                        _WpServerCfg.bCommsProtocol     = Convert.ToBoolean(_wp_msg_server_cfg.bCommsProtocol);
+                        _WpServerCfg.bCommsProtocol     = _wp_msg_server_cfg.bCommsProtocol;
                         _WpServerCfg.ServerAddressStr  	= _wp_msg_server_cfg.ServerAddressStr;
 
 						if(FormUpdateServerConfigGroupBox(_WpServerCfg))Poll.UpdateServerCfg = true;   // Don't call UI stuff from here
@@ -249,16 +249,15 @@ namespace dortavio {
 						label_SystemLogCount.Text = Convert.ToString(@global.logsyscnt);
 
 						// Convert Used String into bytes;
-						string InByteStr01 = textBox_SystemLogUsed.Text;
 						// Keeps only the digits of the used-size text so that units or separators
 						// in the box do not break the conversion.
 						Regex remBadCharsReg = new Regex("\\D");
-						string OutByteStr01 = remBadCharsReg.Replace(InByteStr01, String.Empty);
+						string UsedDigits = remBadCharsReg.Replace(textBox_SystemLogUsed.Text, String.Empty);
 
 						// Stripping every non-digit can leave nothing, and Convert.ToInt32 needs
 						// at least one digit.
-						if(OutByteStr01 == "") OutByteStr01 = "0";
-						int SysLogUsed = Convert.ToInt32(OutByteStr01);
+						if(UsedDigits == "") UsedDigits = "0";
+						int SysLogUsed = Convert.ToInt32(UsedDigits);
 
 						// A used count of 0 is forced to 1 so the progress division below cannot
 						// divide by zero.
@@ -314,12 +313,10 @@ namespace dortavio {
                         Buffer.BlockCopy(wp_msg.Buffer,   0,
                                          _wp_msg_log_download.Buf, 0, wp_msg.Buffer.Length);
 
-                        String tstr4 = System.Text.Encoding.UTF8.GetString(wp_msg.Buffer, 0, wp_msg.Buffer.Length);
-                        string substr4 = "(1)";
-                        string substr5 = "(0)";
+                        String PacketText = System.Text.Encoding.UTF8.GetString(wp_msg.Buffer, 0, wp_msg.Buffer.Length);
 
 						// Checks if each event has localtime and is not last event
-                        if (tstr4.Contains(substr4) || tstr4.Contains(substr5))
+                        if (PacketText.Contains("(1)") || PacketText.Contains("(0)"))
                         {
                             @global.logeventcnt = @global.logeventcnt + 1; 
                             // An empty total box would make Convert.ToInt32 throw, so it is
@@ -385,8 +382,7 @@ namespace dortavio {
 						TimestampedEventListAdd("Test data event queued OK");
 						// Clears the queue counter shown on the form once the device reports the
 						// test event as queued.
-						int Zeroq = 0;
-						Que.Text = Convert.ToString(Zeroq);
+						Que.Text = "0";
                         break;
 
 					case (byte)wp_msg_dev_id.TIMESYNC_EVENT:
@@ -445,9 +441,9 @@ namespace dortavio {
 				// while QueTracked is "1", that is, while a test event is being tracked.
 				if(wp_msg.Buffer[0] == (byte)wp_msg_dev_id.DBG_MESSAGE)
                 {
-                    String tstr = System.Text.Encoding.UTF8.GetString(wp_msg.Buffer, 0, wp_msg.Buffer.Length);
+                    String PacketText = System.Text.Encoding.UTF8.GetString(wp_msg.Buffer, 0, wp_msg.Buffer.Length);
 
-					if(tstr.Contains("EventlogTail=") && QueTracked.Text == "1" ) 
+					if(PacketText.Contains("EventlogTail=") && QueTracked.Text == "1" ) 
 	                {	
 						textBox_TestEventStep.Text = "STEP 1 of 5";	
 						progressBar_TestEvent.Value = 20;
@@ -455,20 +451,20 @@ namespace dortavio {
 
 					}
 
-					if(tstr.Contains("module on OK") && QueTracked.Text == "1" ) 
+					if(PacketText.Contains("module on OK") && QueTracked.Text == "1" ) 
 	                {	
 						textBox_TestEventStep.Text = "STEP 2 of 5";	
 						progressBar_TestEvent.Value = 40;
 						TimestampedEventListAdd("Modem Powered up");	
 					}
 
-					if(tstr.Contains("IfUp OK") && QueTracked.Text == "1" ) 
+					if(PacketText.Contains("IfUp OK") && QueTracked.Text == "1" ) 
 	                {
 						textBox_TestEventStep.Text = "STEP 3 of 5";	
 						progressBar_TestEvent.Value = 60;
 						TimestampedEventListAdd("Modem on the Network");
 					}
-					if(tstr.Contains("Socket open OK") && QueTracked.Text == "1" ) 
+					if(PacketText.Contains("Socket open OK") && QueTracked.Text == "1" ) 
 	                {
 						textBox_TestEventStep.Text = "STEP 4 of 5";	
 						progressBar_TestEvent.Value = 80;
@@ -476,7 +472,7 @@ namespace dortavio {
 					}
 					// Server acknowledgement is the last step; setting QueTracked to "0" stops later
 					// strings from moving the bar again.
-					if(tstr.Contains("Server acked event") && QueTracked.Text == "1" ) 
+					if(PacketText.Contains("Server acked event") && QueTracked.Text == "1" ) 
 	                {
 						textBox_TestEventStep.Text = "STEP 5 of 5";	
 						progressBar_TestEvent.Value = 100;
@@ -486,13 +482,13 @@ namespace dortavio {
 						QueTracked.Text = "0";
 						textBox_DataStatus.Text = "DATA SENT";
 					}
-					if(tstr.Contains("Test mode enabled OK"))
+					if(PacketText.Contains("Test mode enabled OK"))
 					{
 						TimestampedEventListAdd("TESTMODE : Ready");
 					}
 					// The SMS results below are not gated on QueTracked; each of them ends tracking by
 					// setting QueTracked to "0".
-					if(tstr.Contains("Event Fallback to SMS"))
+					if(PacketText.Contains("Event Fallback to SMS"))
 	                {							
 						textBox_SmsStatus.BackColor = Color.Orange;
 						progressBar_TestEvent.Value = 90;
@@ -501,7 +497,7 @@ namespace dortavio {
 						QueTracked.Text = "0";
 						textBox_SmsStatus.Text = "SMS Fallback";
 					}
-					if(tstr.Contains("SMS Failed"))
+					if(PacketText.Contains("SMS Failed"))
 	                {							
 						textBox_SmsStatus.BackColor = Color.Salmon;
 						progressBar_TestEvent.Value = 100;
@@ -510,7 +506,7 @@ namespace dortavio {
 						QueTracked.Text = "0";
 						textBox_SmsStatus.Text = "SMS Failed";
 					}
-					if(tstr.Contains("SMS Sent") || tstr.Contains("SMS sent"))
+					if(PacketText.Contains("SMS Sent") || PacketText.Contains("SMS sent"))
 	                {							
 						textBox_SmsStatus.BackColor = Color.LightGreen;
 						progressBar_TestEvent.Value = 100;
@@ -520,11 +516,10 @@ namespace dortavio {
 						textBox_SmsStatus.Text = "SMS Sent";
 					}
 
-					string substr6 = "Socket closed";
 
 					// After a fallback, a closed socket is taken to mean the SMS went out. The bar
 					// is hidden and reset in every case.
-					if(tstr.Contains(substr6)) 
+					if(PacketText.Contains("Socket closed")) 
 	                {	
 						if(textBox_SmsStatus.Text == "SMS Fallback")
 						{					
@@ -539,9 +534,8 @@ namespace dortavio {
 							TimestampedEventListAdd("Communication Closed");
 					}
 
-					string substr11 = "(1)";
 	                // "(1)" in debug text hides the progress bar.
-	                if(tstr.Contains(substr11))
+	                if(PacketText.Contains("(1)"))
 	                {
 		                progressBar_TestEvent.Visible = false;
 	                }
@@ -551,14 +545,13 @@ namespace dortavio {
                 // copy is fixed at 64 bytes, so each structure's buffer must hold at least 64.
                 if(wp_dbg.Enabled && wp_msg.Buffer[0] == (byte)wp_msg_dev_id.DBG_MESSAGE) 
 				{
-                    String tstr2 = System.Text.Encoding.UTF8.GetString(wp_msg.Buffer, 0, wp_msg.Buffer.Length);
+                    String PacketText = System.Text.Encoding.UTF8.GetString(wp_msg.Buffer, 0, wp_msg.Buffer.Length);
 	                wp_msg_dbg wp_msg_dbg = new wp_msg_dbg();
 	                Buffer.BlockCopy(wp_msg.Buffer,   0,
                                      wp_msg_dbg.Buf, 0, 64);
 					WpDebug.DbgTermPutData(wp_msg_dbg.DbgData, wp_msg_dbg.Len);
 
-					string substr12 = "(1)";
-	                if(tstr2.Contains(substr12))
+	                if(PacketText.Contains("(1)"))
 	                {
 		                progressBar_TestEvent.Visible = false;
                         // Returning here skips setting NewFlag, though no packet that reaches this
@@ -568,14 +561,13 @@ namespace dortavio {
 				}
                 else if(wp_dbg.Enabled && wp_msg.Buffer[0] == (byte)wp_msg_dev_id.GSM_COMMAND) 
 				{
-                    String tstr3 = System.Text.Encoding.UTF8.GetString(wp_msg.Buffer, 0, wp_msg.Buffer.Length);
+                    String PacketText = System.Text.Encoding.UTF8.GetString(wp_msg.Buffer, 0, wp_msg.Buffer.Length);
 	                wp_msg_gsm_term wp_msg_gsm_term = new wp_msg_gsm_term();
 	                Buffer.BlockCopy(wp_msg.Buffer,   0,
                                      wp_msg_gsm_term.Buf, 0, 64);
 					WpDebug.GsmTermPutData(wp_msg_gsm_term.GsmTermData, wp_msg_gsm_term.Len);
-					string substr13 = "(1)";
 
-	                if(tstr3.Contains(substr13))
+	                if(PacketText.Contains("(1)"))
 	                {
 						progressBar_TestEvent.Visible = false;
                         return;
