@@ -280,7 +280,7 @@ namespace dortavio
 
         private void button_EventLogDownload_Click(object sender, EventArgs e)
         {
-            if (textBox_GsmImei.Text.ToString() != "")
+            if (textBox_GsmImei.Text != "")
             {
                 /* Check if we're using the old server, or the new aSENSE server */
                 if (textBox_ServerAddress.Text == "events.example:7070")
@@ -293,13 +293,13 @@ namespace dortavio
                 }
 
                 /* Filter special IMEI values */
-                if ((textBox_GsmImei.Text.ToString() == "N/A") || (textBox_GsmImei.Text.ToString() == "ACQUIRING..."))
+                if ((textBox_GsmImei.Text == "N/A") || (textBox_GsmImei.Text == "ACQUIRING..."))
                 {
                     WpLogDownload.Filename += "unknown_imei";
                 }
                 else
                 {
-                    WpLogDownload.Filename += textBox_GsmImei.Text.ToString();
+                    WpLogDownload.Filename += textBox_GsmImei.Text;
                 }
 
                 /* Complete name */
@@ -317,18 +317,18 @@ namespace dortavio
 
         private void button_SystemLogDownload_Click(object sender, EventArgs e)
         {
-            if (textBox_GsmImei.Text.ToString() != "")
+            if (textBox_GsmImei.Text != "")
             {
                 WpLogDownload.Filename = m_DataDirName + "\\syslog_";
 
                 /* Filter special IMEI values */
-                if ((textBox_GsmImei.Text.ToString() == "N/A") || (textBox_GsmImei.Text.ToString() == "ACQUIRING..."))
+                if ((textBox_GsmImei.Text == "N/A") || (textBox_GsmImei.Text == "ACQUIRING..."))
                 {
                     WpLogDownload.Filename += "unknown_imei";
                 }
                 else
                 {
-                    WpLogDownload.Filename += textBox_GsmImei.Text.ToString();
+                    WpLogDownload.Filename += textBox_GsmImei.Text;
                 }
 
                 /* Complete name */
@@ -363,7 +363,6 @@ namespace dortavio
             WpFwUpload.Version = 0;
 
             /* Create a zero-padded software image that is a full number of blocks */
-            idx = 0;
             blocks = ((WpFwUpload.Length + wp_msg_dev_fw_hexline_wr.block_size - 1) / wp_msg_dev_fw_hexline_wr.block_size);
             bytes = wp_msg_dev_fw_hexline_wr.block_size * blocks;
             WpFwUpload.data = new byte[bytes];
@@ -454,7 +453,7 @@ namespace dortavio
 
         private void button_SendTestDataEvent_Click_1(object sender, EventArgs e)
         {
-            if (System.Convert.ToInt32(g_LastBatteryVoltage) < 4000)
+            if (g_LastBatteryVoltage < 4000)
                 {
                 MessageBox.Show("The Battery is " + textBox_BatteryVoltage.Text + " and is NOT fully charged. Please charge the battery to > 4000 mV before deploying the device!","Battery Not Fully Charged", MessageBoxButtons.OK,MessageBoxIcon.Warning);
             }
@@ -549,7 +548,7 @@ namespace dortavio
            
             if ((QueE.Text == "1") && (textBox_EventLogTotal.Text != "0"))
             {
-             Poll.State = Main.Poll_t.State_t.TIMER_POLL_STATE_EVENT_LOG_ERASE;
+             Poll.State = Poll_t.State_t.TIMER_POLL_STATE_EVENT_LOG_ERASE;
                 }
             else
             {
@@ -563,7 +562,7 @@ namespace dortavio
             
             if ((QueS.Text == "1") && (textBox_SystemLogUsed.Text != "0%"))
             {
-                Poll.State = Main.Poll_t.State_t.TIMER_POLL_STATE_SYSTEM_LOG_ERASE;
+                Poll.State = Poll_t.State_t.TIMER_POLL_STATE_SYSTEM_LOG_ERASE;
             }
             else
             {
@@ -728,7 +727,7 @@ namespace dortavio
 
         private string PrepareEventString(string TextLine)
         {
-            string OutputLine = ""; ;
+            string OutputLine = "";
             /* Remove the SEQNUM field and return the updated event string */
             if ((TextLine.Length > 10) && TextLine.Contains("SN=") && (TextLine.Substring(0,3) != "(1)") )
             {

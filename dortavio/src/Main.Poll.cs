@@ -247,7 +247,7 @@ namespace dortavio
                     {
                         wp_msg_serial msg = new wp_msg_serial();
                         msg.Type = (int)wp_msg_type.TYPE_DEVICE_SERIAL_SET;
-                        msg.Serial = this.textBox_SerialNumber.Text.ToString();
+                        msg.Serial = this.textBox_SerialNumber.Text;
                         usb.WpDevice.SendData(msg.Buf);
                         Poll.State = Poll_t.State_t.TIMER_POLL_STATE_INIT;
                         break;
@@ -780,7 +780,7 @@ namespace dortavio
                                     Poll.State = Poll_t.State_t.TIMER_POLL_STATE_CMD_DONE;
                                     progressFWUpld.Value = 0;
                                     this.timer_poll.Interval = TIMER_POLL_INTERVAL_NORMAL;
-                                    this.button_FwUpload.Enabled = true;;
+                                    this.button_FwUpload.Enabled = true;
                                     this.button_FwUploadAbort.Enabled = false;
 
                                     break;
