@@ -430,7 +430,7 @@ namespace dortavio
 			textBox_SmsTrustedNumber.Text = SmsCfg.TrustedNumberStr;
 			textBox_SmsKeyword.BackColor = SystemColors.Window;
 			textBox_SmsKeyword.Text = SmsCfg.KeywordStr;
-			@global.strValue = SmsCfg.KeywordStr;
+			@global.SmsKeyword = SmsCfg.KeywordStr;
 			return true;
 		}
 
@@ -532,7 +532,7 @@ namespace dortavio
 			SmsCfg.ServiceCentreStr = textBox_SmsServiceCentre.Text;
 			SmsCfg.TrustedNumberStr = textBox_SmsTrustedNumber.Text;
 			SmsCfg.KeywordStr = textBox_SmsKeyword.Text;
-			@global.strValue = SmsCfg.KeywordStr;
+			@global.SmsKeyword = SmsCfg.KeywordStr;
 		}
 
 		private void DeviceUpdateUssdConfigGroupBox(ref WpUssdCfg UssdCfg)

@@ -202,7 +202,7 @@ namespace dortavio
                         {
                             textBox_SmsKeyword.Text = val;
                             textBox_SmsKeyword.BackColor = Color.Pink;
-                            @global.strValue = val;
+                            @global.SmsKeyword = val;
                         }
                         if (line.Contains("UssdCommand="))
                         {
@@ -499,9 +499,9 @@ namespace dortavio
             if ((WpAdvanced == null) || (WpAdvanced.Visible == false))
             {
                 /* Initialise SMS keyword to an empty string if undefined */
-                if ((@global.strValue.Length == 0) || (@global.strValue[0] == (char)0))
+                if ((@global.SmsKeyword.Length == 0) || (@global.SmsKeyword[0] == (char)0))
                 {
-                    @global.strValue = "0";
+                    @global.SmsKeyword = "0";
                 }
 
                 WpAdvanced = new wp_Advanced();

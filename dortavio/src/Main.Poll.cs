@@ -134,9 +134,9 @@ namespace dortavio
         {
             Poll.TimeoutTick();
 
-            // The SMS keyword box is overwritten from global.strValue on every tick, so anything
+            // The SMS keyword box is overwritten from global.SmsKeyword on every tick, so anything
             // typed into it is replaced by that value at the next tick.
-            textBox_SmsKeyword.Text = global.strValue;
+            textBox_SmsKeyword.Text = global.SmsKeyword;
 
             Poll_t.State_t State = Poll.State;
             switch (State)

@@ -30,9 +30,9 @@ namespace dortavio
         public class global
         {
             /// <summary>
-            /// This holds a shared value as text, starting as "0".
+            /// The SMS keyword that the poll shows in its box, starting as "0".
             /// </summary>
-            public static string strValue = "0";
+            public static string SmsKeyword = "0";
             /// <summary>
             /// These counters start at zero and track how many event and system log entries have
             /// been handled.

@@ -4,7 +4,7 @@ using System.Windows.Forms;
 namespace dortavio
 {
     /// <summary>
-    /// The "Advanced" window: edits the SMS keyword, Main.@global.strValue, which the poll copies
+    /// The "Advanced" window: edits the SMS keyword, Main.@global.SmsKeyword, which the poll copies
     /// into the form's SMS keyword field.
     /// </summary>
     public class wp_Advanced : Form
@@ -16,7 +16,7 @@ namespace dortavio
         public wp_Advanced()
         {
             InitializeComponent();
-            this.textBox_SmsKeyword.Text = Main.@global.strValue;
+            this.textBox_SmsKeyword.Text = Main.@global.SmsKeyword;
         }
 
         private void InitializeComponent()
@@ -66,7 +66,7 @@ namespace dortavio
 
         private void textBox_SmsKeyword_TextChanged(object sender, EventArgs e)
         {
-            Main.@global.strValue = this.textBox_SmsKeyword.Text;
+            Main.@global.SmsKeyword = this.textBox_SmsKeyword.Text;
         }
 
         private void button_Ok_Click(object sender, EventArgs e)
