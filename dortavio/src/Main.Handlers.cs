@@ -71,7 +71,6 @@ namespace dortavio
                 {
                     /* Read each file */
                     StreamReader reader = new StreamReader(myStream);
-                    int i = 0;
                     string line = reader.ReadLine();
                     while(line != null)
                     {
@@ -219,7 +218,6 @@ namespace dortavio
                             numericUpDown_UssdReplyLen.Value = Convert.ToInt16(val);
                             numericUpDown_UssdReplyLen.BackColor = Color.Pink; 
                         }
-                        i++;
                         line = reader.ReadLine();
                     }
 

@@ -138,8 +138,7 @@ namespace dortavio
             // typed into it is replaced by that value at the next tick.
             textBox_SmsKeyword.Text = global.SmsKeyword;
 
-            Poll_t.State_t State = Poll.State;
-            switch (State)
+            switch (Poll.State)
             {
                 default:
                     {
@@ -332,7 +331,7 @@ namespace dortavio
                     {
                         if (Poll.UpdateReportingCfg == false)
                         {
-                            wp_msg_version msg = new wp_msg_version();
+                            wp_msg_reporting_cfg msg = new wp_msg_reporting_cfg();
                             msg.Type = (int)wp_msg_type.TYPE_REPORTING_CONFIG_GET;
                             usb.WpDevice.SendData(msg.Buf);
                         }
@@ -400,7 +399,7 @@ namespace dortavio
                     {
                         if (Poll.UpdateUssdCfg == false)
                         {
-                            wp_msg_sms_cfg msg = new wp_msg_sms_cfg();
+                            wp_msg_ussd_cfg msg = new wp_msg_ussd_cfg();
                             msg.Type = (int)wp_msg_type.TYPE_CFG_USSD_GET;
                             usb.WpDevice.SendData(msg.Buf);
                         }

@@ -65,14 +65,12 @@ namespace dortavio
                 CELLLOCATE = 1,
                 GNSS = 2
             }
-            ;
             public enum Status_t
             {
                 NOT_AVAILABLE = 0,
                 ACQUIRING = 1,
                 VALID = 2
             }
-            ;
 
             /// <summary>
             /// A new fix starts with Solution NONE. Status stays at its default, NOT_AVAILABLE,
@@ -155,7 +153,6 @@ namespace dortavio
                 // Done
                 TIMER_POLL_STATE_CMD_DONE
             }
-            ;
             public State_t State;
 
             // Flags
@@ -222,7 +219,6 @@ namespace dortavio
                 ClearFlags();
             }
         }
-        ;
 
         private class WpLogDownload_t
         {
@@ -245,7 +241,6 @@ namespace dortavio
                 STATE_DONE,
                 INIT = STATE_SEND_CMD, RX = STATE_WAIT_RESP, DONE = STATE_DONE
             }
-            ;
             public static class states
             {
                 public const int WP_LOG_DOWNLOAD_NEW_READ = (int)State_t.INIT, WP_LOG_DOWNLOAD_COMPLETE = (int)State_t.DONE;
@@ -264,7 +259,6 @@ namespace dortavio
             public string Filename;
             public StreamWriter Stream;
         }
-        ;
 
         private class WpFwUpload_t
         {
@@ -286,7 +280,6 @@ namespace dortavio
                 STATE_DONE,
                 INIT = STATE_SEND_CMD, RX = STATE_WAIT_RESP, DONE = STATE_DONE
             }
-            ;
             public static class states
             {
                 public const int WP_UPLOAD_NEW_SEND = (int)State_t.INIT, WP_UPLOAD_FAILED = (int)State_t.DONE;
@@ -327,7 +320,6 @@ namespace dortavio
             public uint CurBlock;
             public uint Version;
         }
-        ;
 
         public class WpVersion
         {

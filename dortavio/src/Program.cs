@@ -7,7 +7,7 @@ namespace dortavio
     static class Program
     {
         private static Mutex mutex = null;
-        private static string appGuid = "Talviria_Config";
+        private static string appMutexName = "Talviria_Config";
 
         [STAThread]
         static void  Main()
@@ -17,7 +17,7 @@ namespace dortavio
             // The "Global\\" prefix makes the name visible across all sessions on the machine. The
             // handle stays open in a static field, so the name exists for as long as this process
             // runs.
-            mutex = new Mutex(true, "Global\\" + appGuid, out mutexIsNew);
+            mutex = new Mutex(true, "Global\\" + appMutexName, out mutexIsNew);
 
             // Releasing ownership does not close the handle, so any later launch still sees an
             // existing mutex and exits.
