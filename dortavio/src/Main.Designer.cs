@@ -80,36 +80,36 @@ namespace dortavio
         {
             this.components = new System.ComponentModel.Container();
             this.groupBox_Status = new System.Windows.Forms.GroupBox();
-            this.label_groupBox_Status_0 = new System.Windows.Forms.Label();
+            this.label_SerialNumber = new System.Windows.Forms.Label();
             this.textBox_SerialNumber = new System.Windows.Forms.TextBox();
             this.lbl_admin = new System.Windows.Forms.Label();
-            this.label_groupBox_Status_1 = new System.Windows.Forms.Label();
+            this.label_TimeDate = new System.Windows.Forms.Label();
             this.textBox_TimeDate = new System.Windows.Forms.TextBox();
             this.button_SetTime = new System.Windows.Forms.Button();
-            this.label_groupBox_Status_2 = new System.Windows.Forms.Label();
+            this.label_Battery = new System.Windows.Forms.Label();
             this.textBox_BatteryVoltage = new System.Windows.Forms.TextBox();
             this.label_BatteryVoltage = new System.Windows.Forms.Label();
-            this.label_groupBox_Status_3 = new System.Windows.Forms.Label();
+            this.label_Charger = new System.Windows.Forms.Label();
             this.textBox_Charger = new System.Windows.Forms.TextBox();
-            this.label_groupBox_Status_4 = new System.Windows.Forms.Label();
+            this.label_GsmImei = new System.Windows.Forms.Label();
             this.textBox_GsmImei = new System.Windows.Forms.TextBox();
-            this.label_groupBox_Status_5 = new System.Windows.Forms.Label();
+            this.label_GsmSignal = new System.Windows.Forms.Label();
             this.textBox_GsmSignal = new System.Windows.Forms.TextBox();
             this.label_ModemCsq = new System.Windows.Forms.Label();
-            this.label_groupBox_Status_6 = new System.Windows.Forms.Label();
+            this.label_SimId = new System.Windows.Forms.Label();
             this.textBox_SimId = new System.Windows.Forms.TextBox();
-            this.label_groupBox_Status_7 = new System.Windows.Forms.Label();
+            this.label_ModemType = new System.Windows.Forms.Label();
             this.textBox_ModemType = new System.Windows.Forms.TextBox();
-            this.label_groupBox_Status_8 = new System.Windows.Forms.Label();
+            this.label_ModemVersion = new System.Windows.Forms.Label();
             this.textBox_ModemVersion = new System.Windows.Forms.TextBox();
-            this.label_groupBox_Status_9 = new System.Windows.Forms.Label();
+            this.label_GpsAvailable = new System.Windows.Forms.Label();
             this.textBox_GpsAvailable = new System.Windows.Forms.TextBox();
             this.button_Map = new System.Windows.Forms.Button();
-            this.label_groupBox_Status_10 = new System.Windows.Forms.Label();
+            this.label_FirmwareVer = new System.Windows.Forms.Label();
             this.textBox_FirmwareVer = new System.Windows.Forms.TextBox();
-            this.label_groupBox_Status_11 = new System.Windows.Forms.Label();
+            this.label_HardwareVer = new System.Windows.Forms.Label();
             this.textBox_HardwareVer = new System.Windows.Forms.TextBox();
-            this.label_groupBox_Status_12 = new System.Windows.Forms.Label();
+            this.label_PillboxStatus = new System.Windows.Forms.Label();
             this.textBox_PillboxStatus = new System.Windows.Forms.TextBox();
             this.button_Refresh = new System.Windows.Forms.Button();
             this.groupBox_Data = new System.Windows.Forms.GroupBox();
@@ -133,7 +133,7 @@ namespace dortavio
             this.button_FwUploadAbort = new System.Windows.Forms.Button();
             this.progressFWUpld = new System.Windows.Forms.ProgressBar();
             this.groupBox_Reporting = new System.Windows.Forms.GroupBox();
-            this.label_groupBox_Reporting_0 = new System.Windows.Forms.Label();
+            this.label_MaxDataEventsDay = new System.Windows.Forms.Label();
             this.numericUpDown_MaxDataEventsDay = new System.Windows.Forms.NumericUpDown();
             this.label_EnableDataComms = new System.Windows.Forms.Label();
             this.checkBox_EnableDataComms = new System.Windows.Forms.CheckBox();
@@ -141,15 +141,15 @@ namespace dortavio
             this.checkBox_EnableSmsFallback = new System.Windows.Forms.CheckBox();
             this.label_PackEventsSms = new System.Windows.Forms.Label();
             this.checkBox_PackEventsSms = new System.Windows.Forms.CheckBox();
-            this.label_groupBox_Reporting_4 = new System.Windows.Forms.Label();
+            this.label_MaxSmsEventsDay = new System.Windows.Forms.Label();
             this.numericUpDown_MaxSmsEventsDay = new System.Windows.Forms.NumericUpDown();
-            this.label_groupBox_Reporting_5 = new System.Windows.Forms.Label();
+            this.label_HeartbeatInterval = new System.Windows.Forms.Label();
             this.comboBox_HeartbeatInterval = new System.Windows.Forms.ComboBox();
             this.label_EnableSystemLogFile = new System.Windows.Forms.Label();
             this.checkBox_EnableSystemLogFile = new System.Windows.Forms.CheckBox();
             this.label_EnablePositioning = new System.Windows.Forms.Label();
             this.checkBox_EnablePositioning = new System.Windows.Forms.CheckBox();
-            this.label_groupBox_Reporting_8 = new System.Windows.Forms.Label();
+            this.label_LidOpen = new System.Windows.Forms.Label();
             this.textBox_lidOpen = new System.Windows.Forms.TextBox();
             this.labelWarn = new System.Windows.Forms.Label();
             this.groupBox_EventLog = new System.Windows.Forms.GroupBox();
@@ -170,39 +170,39 @@ namespace dortavio
             this.groupBox_Gsm = new System.Windows.Forms.GroupBox();
             this.label_SimEnabled = new System.Windows.Forms.Label();
             this.checkBox_SimEnabled = new System.Windows.Forms.CheckBox();
-            this.label_groupBox_Gsm_1 = new System.Windows.Forms.Label();
+            this.label_SimPin = new System.Windows.Forms.Label();
             this.textBox_SimPin = new System.Windows.Forms.TextBox();
-            this.label_groupBox_Gsm_2 = new System.Windows.Forms.Label();
+            this.label_SimPuk = new System.Windows.Forms.Label();
             this.textBox_SimPuk = new System.Windows.Forms.TextBox();
-            this.label_groupBox_Gsm_3 = new System.Windows.Forms.Label();
+            this.label_Msisdn = new System.Windows.Forms.Label();
             this.textBox_Msisdn = new System.Windows.Forms.TextBox();
-            this.label_groupBox_Gsm_4 = new System.Windows.Forms.Label();
+            this.label_GprsAccessPoint = new System.Windows.Forms.Label();
             this.textBox_GprsAccessPoint = new System.Windows.Forms.TextBox();
-            this.label_groupBox_Gsm_5 = new System.Windows.Forms.Label();
+            this.label_GprsUsername = new System.Windows.Forms.Label();
             this.textBox_GprsUsername = new System.Windows.Forms.TextBox();
-            this.label_groupBox_Gsm_6 = new System.Windows.Forms.Label();
+            this.label_GprsPassword = new System.Windows.Forms.Label();
             this.textBox_GprsPassword = new System.Windows.Forms.TextBox();
-            this.label_groupBox_Gsm_7 = new System.Windows.Forms.Label();
+            this.label_DnsPrimary = new System.Windows.Forms.Label();
             this.textBox_DnsPrimary = new System.Windows.Forms.TextBox();
-            this.label_groupBox_Gsm_8 = new System.Windows.Forms.Label();
+            this.label_DnsSecondary = new System.Windows.Forms.Label();
             this.textBox_DnsSecondary = new System.Windows.Forms.TextBox();
-            this.label_groupBox_Gsm_9 = new System.Windows.Forms.Label();
+            this.label_ServerAddress = new System.Windows.Forms.Label();
             this.textBox_ServerAddress = new System.Windows.Forms.TextBox();
-            this.label_groupBox_Gsm_10 = new System.Windows.Forms.Label();
+            this.label_CommsProto = new System.Windows.Forms.Label();
             this.radioButton_CommsProtoHttp = new System.Windows.Forms.RadioButton();
             this.radioButton_CommsProtoTcpIp = new System.Windows.Forms.RadioButton();
-            this.label_groupBox_Gsm_11 = new System.Windows.Forms.Label();
+            this.label_SmsServiceCentre = new System.Windows.Forms.Label();
             this.textBox_SmsServiceCentre = new System.Windows.Forms.TextBox();
-            this.label_groupBox_Gsm_12 = new System.Windows.Forms.Label();
+            this.label_SmsTrustedNumber = new System.Windows.Forms.Label();
             this.textBox_SmsTrustedNumber = new System.Windows.Forms.TextBox();
-            this.label_groupBox_Gsm_13 = new System.Windows.Forms.Label();
+            this.label_SmsKeyword = new System.Windows.Forms.Label();
             this.textBox_SmsKeyword = new System.Windows.Forms.TextBox();
             this.button_Advanced = new System.Windows.Forms.Button();
-            this.label_groupBox_Gsm_14 = new System.Windows.Forms.Label();
+            this.label_UssdCommand = new System.Windows.Forms.Label();
             this.textBox_UssdCommand = new System.Windows.Forms.TextBox();
-            this.label_groupBox_Gsm_15 = new System.Windows.Forms.Label();
+            this.label_UssdReplyStartPos = new System.Windows.Forms.Label();
             this.numericUpDown_UssdReplyStartPos = new System.Windows.Forms.NumericUpDown();
-            this.label_groupBox_Gsm_16 = new System.Windows.Forms.Label();
+            this.label_UssdReplyLen = new System.Windows.Forms.Label();
             this.numericUpDown_UssdReplyLen = new System.Windows.Forms.NumericUpDown();
             this.button_SendGsmConfig = new System.Windows.Forms.Button();
             this.groupBox_Events = new System.Windows.Forms.GroupBox();
@@ -245,36 +245,36 @@ namespace dortavio
             // 
             // groupBox_Status
             // 
-            this.groupBox_Status.Controls.Add(this.label_groupBox_Status_0);
+            this.groupBox_Status.Controls.Add(this.label_SerialNumber);
             this.groupBox_Status.Controls.Add(this.textBox_SerialNumber);
             this.groupBox_Status.Controls.Add(this.lbl_admin);
-            this.groupBox_Status.Controls.Add(this.label_groupBox_Status_1);
+            this.groupBox_Status.Controls.Add(this.label_TimeDate);
             this.groupBox_Status.Controls.Add(this.textBox_TimeDate);
             this.groupBox_Status.Controls.Add(this.button_SetTime);
-            this.groupBox_Status.Controls.Add(this.label_groupBox_Status_2);
+            this.groupBox_Status.Controls.Add(this.label_Battery);
             this.groupBox_Status.Controls.Add(this.textBox_BatteryVoltage);
             this.groupBox_Status.Controls.Add(this.label_BatteryVoltage);
-            this.groupBox_Status.Controls.Add(this.label_groupBox_Status_3);
+            this.groupBox_Status.Controls.Add(this.label_Charger);
             this.groupBox_Status.Controls.Add(this.textBox_Charger);
-            this.groupBox_Status.Controls.Add(this.label_groupBox_Status_4);
+            this.groupBox_Status.Controls.Add(this.label_GsmImei);
             this.groupBox_Status.Controls.Add(this.textBox_GsmImei);
-            this.groupBox_Status.Controls.Add(this.label_groupBox_Status_5);
+            this.groupBox_Status.Controls.Add(this.label_GsmSignal);
             this.groupBox_Status.Controls.Add(this.textBox_GsmSignal);
             this.groupBox_Status.Controls.Add(this.label_ModemCsq);
-            this.groupBox_Status.Controls.Add(this.label_groupBox_Status_6);
+            this.groupBox_Status.Controls.Add(this.label_SimId);
             this.groupBox_Status.Controls.Add(this.textBox_SimId);
-            this.groupBox_Status.Controls.Add(this.label_groupBox_Status_7);
+            this.groupBox_Status.Controls.Add(this.label_ModemType);
             this.groupBox_Status.Controls.Add(this.textBox_ModemType);
-            this.groupBox_Status.Controls.Add(this.label_groupBox_Status_8);
+            this.groupBox_Status.Controls.Add(this.label_ModemVersion);
             this.groupBox_Status.Controls.Add(this.textBox_ModemVersion);
-            this.groupBox_Status.Controls.Add(this.label_groupBox_Status_9);
+            this.groupBox_Status.Controls.Add(this.label_GpsAvailable);
             this.groupBox_Status.Controls.Add(this.textBox_GpsAvailable);
             this.groupBox_Status.Controls.Add(this.button_Map);
-            this.groupBox_Status.Controls.Add(this.label_groupBox_Status_10);
+            this.groupBox_Status.Controls.Add(this.label_FirmwareVer);
             this.groupBox_Status.Controls.Add(this.textBox_FirmwareVer);
-            this.groupBox_Status.Controls.Add(this.label_groupBox_Status_11);
+            this.groupBox_Status.Controls.Add(this.label_HardwareVer);
             this.groupBox_Status.Controls.Add(this.textBox_HardwareVer);
-            this.groupBox_Status.Controls.Add(this.label_groupBox_Status_12);
+            this.groupBox_Status.Controls.Add(this.label_PillboxStatus);
             this.groupBox_Status.Controls.Add(this.textBox_PillboxStatus);
             this.groupBox_Status.Controls.Add(this.button_Refresh);
             this.groupBox_Status.Location = new System.Drawing.Point(10, 30);
@@ -283,12 +283,12 @@ namespace dortavio
             this.groupBox_Status.Text = "Device status";
             this.groupBox_Status.TabIndex = 0;
             // 
-            // label_groupBox_Status_0
+            // label_SerialNumber
             // 
-            this.label_groupBox_Status_0.Location = new System.Drawing.Point(10, 23);
-            this.label_groupBox_Status_0.Name = "label_groupBox_Status_0";
-            this.label_groupBox_Status_0.Size = new System.Drawing.Size(110, 17);
-            this.label_groupBox_Status_0.Text = "Serial number";
+            this.label_SerialNumber.Location = new System.Drawing.Point(10, 23);
+            this.label_SerialNumber.Name = "label_SerialNumber";
+            this.label_SerialNumber.Size = new System.Drawing.Size(110, 17);
+            this.label_SerialNumber.Text = "Serial number";
             // 
             // textBox_SerialNumber
             // 
@@ -309,12 +309,12 @@ namespace dortavio
             this.lbl_admin.Text = "ADMIN";
             this.lbl_admin.Visible = false;
             // 
-            // label_groupBox_Status_1
+            // label_TimeDate
             // 
-            this.label_groupBox_Status_1.Location = new System.Drawing.Point(10, 49);
-            this.label_groupBox_Status_1.Name = "label_groupBox_Status_1";
-            this.label_groupBox_Status_1.Size = new System.Drawing.Size(110, 17);
-            this.label_groupBox_Status_1.Text = "Date / time";
+            this.label_TimeDate.Location = new System.Drawing.Point(10, 49);
+            this.label_TimeDate.Name = "label_TimeDate";
+            this.label_TimeDate.Size = new System.Drawing.Size(110, 17);
+            this.label_TimeDate.Text = "Date / time";
             // 
             // textBox_TimeDate
             // 
@@ -335,12 +335,12 @@ namespace dortavio
             this.button_SetTime.UseVisualStyleBackColor = true;
             this.button_SetTime.Click += new System.EventHandler(this.button_SetTime_Click);
             // 
-            // label_groupBox_Status_2
+            // label_Battery
             // 
-            this.label_groupBox_Status_2.Location = new System.Drawing.Point(10, 75);
-            this.label_groupBox_Status_2.Name = "label_groupBox_Status_2";
-            this.label_groupBox_Status_2.Size = new System.Drawing.Size(110, 17);
-            this.label_groupBox_Status_2.Text = "Battery";
+            this.label_Battery.Location = new System.Drawing.Point(10, 75);
+            this.label_Battery.Name = "label_Battery";
+            this.label_Battery.Size = new System.Drawing.Size(110, 17);
+            this.label_Battery.Text = "Battery";
             // 
             // textBox_BatteryVoltage
             // 
@@ -357,12 +357,12 @@ namespace dortavio
             this.label_BatteryVoltage.Size = new System.Drawing.Size(55, 17);
             this.label_BatteryVoltage.Text = "";
             // 
-            // label_groupBox_Status_3
+            // label_Charger
             // 
-            this.label_groupBox_Status_3.Location = new System.Drawing.Point(10, 101);
-            this.label_groupBox_Status_3.Name = "label_groupBox_Status_3";
-            this.label_groupBox_Status_3.Size = new System.Drawing.Size(110, 17);
-            this.label_groupBox_Status_3.Text = "Charger";
+            this.label_Charger.Location = new System.Drawing.Point(10, 101);
+            this.label_Charger.Name = "label_Charger";
+            this.label_Charger.Size = new System.Drawing.Size(110, 17);
+            this.label_Charger.Text = "Charger";
             // 
             // textBox_Charger
             // 
@@ -372,12 +372,12 @@ namespace dortavio
             this.textBox_Charger.Size = new System.Drawing.Size(235, 20);
             this.textBox_Charger.TabIndex = 4;
             // 
-            // label_groupBox_Status_4
+            // label_GsmImei
             // 
-            this.label_groupBox_Status_4.Location = new System.Drawing.Point(10, 127);
-            this.label_groupBox_Status_4.Name = "label_groupBox_Status_4";
-            this.label_groupBox_Status_4.Size = new System.Drawing.Size(110, 17);
-            this.label_groupBox_Status_4.Text = "IMEI";
+            this.label_GsmImei.Location = new System.Drawing.Point(10, 127);
+            this.label_GsmImei.Name = "label_GsmImei";
+            this.label_GsmImei.Size = new System.Drawing.Size(110, 17);
+            this.label_GsmImei.Text = "IMEI";
             // 
             // textBox_GsmImei
             // 
@@ -387,12 +387,12 @@ namespace dortavio
             this.textBox_GsmImei.Size = new System.Drawing.Size(170, 20);
             this.textBox_GsmImei.TabIndex = 5;
             // 
-            // label_groupBox_Status_5
+            // label_GsmSignal
             // 
-            this.label_groupBox_Status_5.Location = new System.Drawing.Point(10, 153);
-            this.label_groupBox_Status_5.Name = "label_groupBox_Status_5";
-            this.label_groupBox_Status_5.Size = new System.Drawing.Size(110, 17);
-            this.label_groupBox_Status_5.Text = "Signal (CSQ)";
+            this.label_GsmSignal.Location = new System.Drawing.Point(10, 153);
+            this.label_GsmSignal.Name = "label_GsmSignal";
+            this.label_GsmSignal.Size = new System.Drawing.Size(110, 17);
+            this.label_GsmSignal.Text = "Signal (CSQ)";
             // 
             // textBox_GsmSignal
             // 
@@ -409,12 +409,12 @@ namespace dortavio
             this.label_ModemCsq.Size = new System.Drawing.Size(55, 17);
             this.label_ModemCsq.Text = "";
             // 
-            // label_groupBox_Status_6
+            // label_SimId
             // 
-            this.label_groupBox_Status_6.Location = new System.Drawing.Point(10, 179);
-            this.label_groupBox_Status_6.Name = "label_groupBox_Status_6";
-            this.label_groupBox_Status_6.Size = new System.Drawing.Size(110, 17);
-            this.label_groupBox_Status_6.Text = "SIM id";
+            this.label_SimId.Location = new System.Drawing.Point(10, 179);
+            this.label_SimId.Name = "label_SimId";
+            this.label_SimId.Size = new System.Drawing.Size(110, 17);
+            this.label_SimId.Text = "SIM id";
             // 
             // textBox_SimId
             // 
@@ -424,12 +424,12 @@ namespace dortavio
             this.textBox_SimId.Size = new System.Drawing.Size(170, 20);
             this.textBox_SimId.TabIndex = 7;
             // 
-            // label_groupBox_Status_7
+            // label_ModemType
             // 
-            this.label_groupBox_Status_7.Location = new System.Drawing.Point(10, 205);
-            this.label_groupBox_Status_7.Name = "label_groupBox_Status_7";
-            this.label_groupBox_Status_7.Size = new System.Drawing.Size(110, 17);
-            this.label_groupBox_Status_7.Text = "Modem type";
+            this.label_ModemType.Location = new System.Drawing.Point(10, 205);
+            this.label_ModemType.Name = "label_ModemType";
+            this.label_ModemType.Size = new System.Drawing.Size(110, 17);
+            this.label_ModemType.Text = "Modem type";
             // 
             // textBox_ModemType
             // 
@@ -439,12 +439,12 @@ namespace dortavio
             this.textBox_ModemType.Size = new System.Drawing.Size(170, 20);
             this.textBox_ModemType.TabIndex = 8;
             // 
-            // label_groupBox_Status_8
+            // label_ModemVersion
             // 
-            this.label_groupBox_Status_8.Location = new System.Drawing.Point(10, 231);
-            this.label_groupBox_Status_8.Name = "label_groupBox_Status_8";
-            this.label_groupBox_Status_8.Size = new System.Drawing.Size(110, 17);
-            this.label_groupBox_Status_8.Text = "Modem version";
+            this.label_ModemVersion.Location = new System.Drawing.Point(10, 231);
+            this.label_ModemVersion.Name = "label_ModemVersion";
+            this.label_ModemVersion.Size = new System.Drawing.Size(110, 17);
+            this.label_ModemVersion.Text = "Modem version";
             // 
             // textBox_ModemVersion
             // 
@@ -454,12 +454,12 @@ namespace dortavio
             this.textBox_ModemVersion.Size = new System.Drawing.Size(170, 20);
             this.textBox_ModemVersion.TabIndex = 9;
             // 
-            // label_groupBox_Status_9
+            // label_GpsAvailable
             // 
-            this.label_groupBox_Status_9.Location = new System.Drawing.Point(10, 257);
-            this.label_groupBox_Status_9.Name = "label_groupBox_Status_9";
-            this.label_groupBox_Status_9.Size = new System.Drawing.Size(110, 17);
-            this.label_groupBox_Status_9.Text = "GPS position";
+            this.label_GpsAvailable.Location = new System.Drawing.Point(10, 257);
+            this.label_GpsAvailable.Name = "label_GpsAvailable";
+            this.label_GpsAvailable.Size = new System.Drawing.Size(110, 17);
+            this.label_GpsAvailable.Text = "GPS position";
             // 
             // textBox_GpsAvailable
             // 
@@ -479,12 +479,12 @@ namespace dortavio
             this.button_Map.UseVisualStyleBackColor = true;
             this.button_Map.Click += new System.EventHandler(this.button_Map_Click);
             // 
-            // label_groupBox_Status_10
+            // label_FirmwareVer
             // 
-            this.label_groupBox_Status_10.Location = new System.Drawing.Point(10, 283);
-            this.label_groupBox_Status_10.Name = "label_groupBox_Status_10";
-            this.label_groupBox_Status_10.Size = new System.Drawing.Size(110, 17);
-            this.label_groupBox_Status_10.Text = "Firmware version";
+            this.label_FirmwareVer.Location = new System.Drawing.Point(10, 283);
+            this.label_FirmwareVer.Name = "label_FirmwareVer";
+            this.label_FirmwareVer.Size = new System.Drawing.Size(110, 17);
+            this.label_FirmwareVer.Text = "Firmware version";
             // 
             // textBox_FirmwareVer
             // 
@@ -494,12 +494,12 @@ namespace dortavio
             this.textBox_FirmwareVer.Size = new System.Drawing.Size(170, 20);
             this.textBox_FirmwareVer.TabIndex = 12;
             // 
-            // label_groupBox_Status_11
+            // label_HardwareVer
             // 
-            this.label_groupBox_Status_11.Location = new System.Drawing.Point(10, 309);
-            this.label_groupBox_Status_11.Name = "label_groupBox_Status_11";
-            this.label_groupBox_Status_11.Size = new System.Drawing.Size(110, 17);
-            this.label_groupBox_Status_11.Text = "Hardware version";
+            this.label_HardwareVer.Location = new System.Drawing.Point(10, 309);
+            this.label_HardwareVer.Name = "label_HardwareVer";
+            this.label_HardwareVer.Size = new System.Drawing.Size(110, 17);
+            this.label_HardwareVer.Text = "Hardware version";
             // 
             // textBox_HardwareVer
             // 
@@ -509,12 +509,12 @@ namespace dortavio
             this.textBox_HardwareVer.Size = new System.Drawing.Size(170, 20);
             this.textBox_HardwareVer.TabIndex = 13;
             // 
-            // label_groupBox_Status_12
+            // label_PillboxStatus
             // 
-            this.label_groupBox_Status_12.Location = new System.Drawing.Point(10, 335);
-            this.label_groupBox_Status_12.Name = "label_groupBox_Status_12";
-            this.label_groupBox_Status_12.Size = new System.Drawing.Size(110, 17);
-            this.label_groupBox_Status_12.Text = "Pillbox";
+            this.label_PillboxStatus.Location = new System.Drawing.Point(10, 335);
+            this.label_PillboxStatus.Name = "label_PillboxStatus";
+            this.label_PillboxStatus.Size = new System.Drawing.Size(110, 17);
+            this.label_PillboxStatus.Text = "Pillbox";
             // 
             // textBox_PillboxStatus
             // 
@@ -733,7 +733,7 @@ namespace dortavio
             // 
             // groupBox_Reporting
             // 
-            this.groupBox_Reporting.Controls.Add(this.label_groupBox_Reporting_0);
+            this.groupBox_Reporting.Controls.Add(this.label_MaxDataEventsDay);
             this.groupBox_Reporting.Controls.Add(this.numericUpDown_MaxDataEventsDay);
             this.groupBox_Reporting.Controls.Add(this.label_EnableDataComms);
             this.groupBox_Reporting.Controls.Add(this.checkBox_EnableDataComms);
@@ -741,15 +741,15 @@ namespace dortavio
             this.groupBox_Reporting.Controls.Add(this.checkBox_EnableSmsFallback);
             this.groupBox_Reporting.Controls.Add(this.label_PackEventsSms);
             this.groupBox_Reporting.Controls.Add(this.checkBox_PackEventsSms);
-            this.groupBox_Reporting.Controls.Add(this.label_groupBox_Reporting_4);
+            this.groupBox_Reporting.Controls.Add(this.label_MaxSmsEventsDay);
             this.groupBox_Reporting.Controls.Add(this.numericUpDown_MaxSmsEventsDay);
-            this.groupBox_Reporting.Controls.Add(this.label_groupBox_Reporting_5);
+            this.groupBox_Reporting.Controls.Add(this.label_HeartbeatInterval);
             this.groupBox_Reporting.Controls.Add(this.comboBox_HeartbeatInterval);
             this.groupBox_Reporting.Controls.Add(this.label_EnableSystemLogFile);
             this.groupBox_Reporting.Controls.Add(this.checkBox_EnableSystemLogFile);
             this.groupBox_Reporting.Controls.Add(this.label_EnablePositioning);
             this.groupBox_Reporting.Controls.Add(this.checkBox_EnablePositioning);
-            this.groupBox_Reporting.Controls.Add(this.label_groupBox_Reporting_8);
+            this.groupBox_Reporting.Controls.Add(this.label_LidOpen);
             this.groupBox_Reporting.Controls.Add(this.textBox_lidOpen);
             this.groupBox_Reporting.Controls.Add(this.labelWarn);
             this.groupBox_Reporting.Location = new System.Drawing.Point(390, 30);
@@ -758,12 +758,12 @@ namespace dortavio
             this.groupBox_Reporting.Text = "Reporting configuration";
             this.groupBox_Reporting.TabIndex = 3;
             // 
-            // label_groupBox_Reporting_0
+            // label_MaxDataEventsDay
             // 
-            this.label_groupBox_Reporting_0.Location = new System.Drawing.Point(10, 23);
-            this.label_groupBox_Reporting_0.Name = "label_groupBox_Reporting_0";
-            this.label_groupBox_Reporting_0.Size = new System.Drawing.Size(150, 17);
-            this.label_groupBox_Reporting_0.Text = "Max data events / day";
+            this.label_MaxDataEventsDay.Location = new System.Drawing.Point(10, 23);
+            this.label_MaxDataEventsDay.Name = "label_MaxDataEventsDay";
+            this.label_MaxDataEventsDay.Size = new System.Drawing.Size(150, 17);
+            this.label_MaxDataEventsDay.Text = "Max data events / day";
             // 
             // numericUpDown_MaxDataEventsDay
             // 
@@ -826,12 +826,12 @@ namespace dortavio
             this.checkBox_PackEventsSms.UseVisualStyleBackColor = true;
             this.checkBox_PackEventsSms.CheckedChanged += new System.EventHandler(this.checkBox_PackEventsSms_CheckedChanged);
             // 
-            // label_groupBox_Reporting_4
+            // label_MaxSmsEventsDay
             // 
-            this.label_groupBox_Reporting_4.Location = new System.Drawing.Point(10, 127);
-            this.label_groupBox_Reporting_4.Name = "label_groupBox_Reporting_4";
-            this.label_groupBox_Reporting_4.Size = new System.Drawing.Size(150, 17);
-            this.label_groupBox_Reporting_4.Text = "Max SMS events / day";
+            this.label_MaxSmsEventsDay.Location = new System.Drawing.Point(10, 127);
+            this.label_MaxSmsEventsDay.Name = "label_MaxSmsEventsDay";
+            this.label_MaxSmsEventsDay.Size = new System.Drawing.Size(150, 17);
+            this.label_MaxSmsEventsDay.Text = "Max SMS events / day";
             // 
             // numericUpDown_MaxSmsEventsDay
             // 
@@ -846,12 +846,12 @@ namespace dortavio
             this.numericUpDown_MaxSmsEventsDay.TabIndex = 4;
             this.numericUpDown_MaxSmsEventsDay.ValueChanged += new System.EventHandler(this.numericUpDown_MaxSmsEventsDay_ValueChanged);
             // 
-            // label_groupBox_Reporting_5
+            // label_HeartbeatInterval
             // 
-            this.label_groupBox_Reporting_5.Location = new System.Drawing.Point(10, 153);
-            this.label_groupBox_Reporting_5.Name = "label_groupBox_Reporting_5";
-            this.label_groupBox_Reporting_5.Size = new System.Drawing.Size(150, 17);
-            this.label_groupBox_Reporting_5.Text = "Heartbeat interval";
+            this.label_HeartbeatInterval.Location = new System.Drawing.Point(10, 153);
+            this.label_HeartbeatInterval.Name = "label_HeartbeatInterval";
+            this.label_HeartbeatInterval.Size = new System.Drawing.Size(150, 17);
+            this.label_HeartbeatInterval.Text = "Heartbeat interval";
             // 
             // comboBox_HeartbeatInterval
             // 
@@ -900,12 +900,12 @@ namespace dortavio
             this.checkBox_EnablePositioning.UseVisualStyleBackColor = true;
             this.checkBox_EnablePositioning.CheckedChanged += new System.EventHandler(this.checkBox_EnablePositioning_CheckedChanged);
             // 
-            // label_groupBox_Reporting_8
+            // label_LidOpen
             // 
-            this.label_groupBox_Reporting_8.Location = new System.Drawing.Point(10, 231);
-            this.label_groupBox_Reporting_8.Name = "label_groupBox_Reporting_8";
-            this.label_groupBox_Reporting_8.Size = new System.Drawing.Size(150, 17);
-            this.label_groupBox_Reporting_8.Text = "Lid open cycles";
+            this.label_LidOpen.Location = new System.Drawing.Point(10, 231);
+            this.label_LidOpen.Name = "label_LidOpen";
+            this.label_LidOpen.Size = new System.Drawing.Size(150, 17);
+            this.label_LidOpen.Text = "Lid open cycles";
             // 
             // textBox_lidOpen
             // 
@@ -1072,39 +1072,39 @@ namespace dortavio
             // 
             this.groupBox_Gsm.Controls.Add(this.label_SimEnabled);
             this.groupBox_Gsm.Controls.Add(this.checkBox_SimEnabled);
-            this.groupBox_Gsm.Controls.Add(this.label_groupBox_Gsm_1);
+            this.groupBox_Gsm.Controls.Add(this.label_SimPin);
             this.groupBox_Gsm.Controls.Add(this.textBox_SimPin);
-            this.groupBox_Gsm.Controls.Add(this.label_groupBox_Gsm_2);
+            this.groupBox_Gsm.Controls.Add(this.label_SimPuk);
             this.groupBox_Gsm.Controls.Add(this.textBox_SimPuk);
-            this.groupBox_Gsm.Controls.Add(this.label_groupBox_Gsm_3);
+            this.groupBox_Gsm.Controls.Add(this.label_Msisdn);
             this.groupBox_Gsm.Controls.Add(this.textBox_Msisdn);
-            this.groupBox_Gsm.Controls.Add(this.label_groupBox_Gsm_4);
+            this.groupBox_Gsm.Controls.Add(this.label_GprsAccessPoint);
             this.groupBox_Gsm.Controls.Add(this.textBox_GprsAccessPoint);
-            this.groupBox_Gsm.Controls.Add(this.label_groupBox_Gsm_5);
+            this.groupBox_Gsm.Controls.Add(this.label_GprsUsername);
             this.groupBox_Gsm.Controls.Add(this.textBox_GprsUsername);
-            this.groupBox_Gsm.Controls.Add(this.label_groupBox_Gsm_6);
+            this.groupBox_Gsm.Controls.Add(this.label_GprsPassword);
             this.groupBox_Gsm.Controls.Add(this.textBox_GprsPassword);
-            this.groupBox_Gsm.Controls.Add(this.label_groupBox_Gsm_7);
+            this.groupBox_Gsm.Controls.Add(this.label_DnsPrimary);
             this.groupBox_Gsm.Controls.Add(this.textBox_DnsPrimary);
-            this.groupBox_Gsm.Controls.Add(this.label_groupBox_Gsm_8);
+            this.groupBox_Gsm.Controls.Add(this.label_DnsSecondary);
             this.groupBox_Gsm.Controls.Add(this.textBox_DnsSecondary);
-            this.groupBox_Gsm.Controls.Add(this.label_groupBox_Gsm_9);
+            this.groupBox_Gsm.Controls.Add(this.label_ServerAddress);
             this.groupBox_Gsm.Controls.Add(this.textBox_ServerAddress);
-            this.groupBox_Gsm.Controls.Add(this.label_groupBox_Gsm_10);
+            this.groupBox_Gsm.Controls.Add(this.label_CommsProto);
             this.groupBox_Gsm.Controls.Add(this.radioButton_CommsProtoHttp);
             this.groupBox_Gsm.Controls.Add(this.radioButton_CommsProtoTcpIp);
-            this.groupBox_Gsm.Controls.Add(this.label_groupBox_Gsm_11);
+            this.groupBox_Gsm.Controls.Add(this.label_SmsServiceCentre);
             this.groupBox_Gsm.Controls.Add(this.textBox_SmsServiceCentre);
-            this.groupBox_Gsm.Controls.Add(this.label_groupBox_Gsm_12);
+            this.groupBox_Gsm.Controls.Add(this.label_SmsTrustedNumber);
             this.groupBox_Gsm.Controls.Add(this.textBox_SmsTrustedNumber);
-            this.groupBox_Gsm.Controls.Add(this.label_groupBox_Gsm_13);
+            this.groupBox_Gsm.Controls.Add(this.label_SmsKeyword);
             this.groupBox_Gsm.Controls.Add(this.textBox_SmsKeyword);
             this.groupBox_Gsm.Controls.Add(this.button_Advanced);
-            this.groupBox_Gsm.Controls.Add(this.label_groupBox_Gsm_14);
+            this.groupBox_Gsm.Controls.Add(this.label_UssdCommand);
             this.groupBox_Gsm.Controls.Add(this.textBox_UssdCommand);
-            this.groupBox_Gsm.Controls.Add(this.label_groupBox_Gsm_15);
+            this.groupBox_Gsm.Controls.Add(this.label_UssdReplyStartPos);
             this.groupBox_Gsm.Controls.Add(this.numericUpDown_UssdReplyStartPos);
-            this.groupBox_Gsm.Controls.Add(this.label_groupBox_Gsm_16);
+            this.groupBox_Gsm.Controls.Add(this.label_UssdReplyLen);
             this.groupBox_Gsm.Controls.Add(this.numericUpDown_UssdReplyLen);
             this.groupBox_Gsm.Controls.Add(this.button_SendGsmConfig);
             this.groupBox_Gsm.Location = new System.Drawing.Point(770, 30);
@@ -1130,12 +1130,12 @@ namespace dortavio
             this.checkBox_SimEnabled.Click += new System.EventHandler(this.checkBox_SimEnabled_Click);
             this.checkBox_SimEnabled.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this.checkBox_SimEnabled_KeyPress);
             // 
-            // label_groupBox_Gsm_1
+            // label_SimPin
             // 
-            this.label_groupBox_Gsm_1.Location = new System.Drawing.Point(10, 50);
-            this.label_groupBox_Gsm_1.Name = "label_groupBox_Gsm_1";
-            this.label_groupBox_Gsm_1.Size = new System.Drawing.Size(130, 17);
-            this.label_groupBox_Gsm_1.Text = "SIM PIN";
+            this.label_SimPin.Location = new System.Drawing.Point(10, 50);
+            this.label_SimPin.Name = "label_SimPin";
+            this.label_SimPin.Size = new System.Drawing.Size(130, 17);
+            this.label_SimPin.Text = "SIM PIN";
             // 
             // textBox_SimPin
             // 
@@ -1145,12 +1145,12 @@ namespace dortavio
             this.textBox_SimPin.TabIndex = 1;
             this.textBox_SimPin.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this.textBox_SimPin_KeyPress);
             // 
-            // label_groupBox_Gsm_2
+            // label_SimPuk
             // 
-            this.label_groupBox_Gsm_2.Location = new System.Drawing.Point(10, 77);
-            this.label_groupBox_Gsm_2.Name = "label_groupBox_Gsm_2";
-            this.label_groupBox_Gsm_2.Size = new System.Drawing.Size(130, 17);
-            this.label_groupBox_Gsm_2.Text = "SIM PUK";
+            this.label_SimPuk.Location = new System.Drawing.Point(10, 77);
+            this.label_SimPuk.Name = "label_SimPuk";
+            this.label_SimPuk.Size = new System.Drawing.Size(130, 17);
+            this.label_SimPuk.Text = "SIM PUK";
             // 
             // textBox_SimPuk
             // 
@@ -1160,12 +1160,12 @@ namespace dortavio
             this.textBox_SimPuk.TabIndex = 2;
             this.textBox_SimPuk.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this.textBox_SimPuk_KeyPress);
             // 
-            // label_groupBox_Gsm_3
+            // label_Msisdn
             // 
-            this.label_groupBox_Gsm_3.Location = new System.Drawing.Point(10, 104);
-            this.label_groupBox_Gsm_3.Name = "label_groupBox_Gsm_3";
-            this.label_groupBox_Gsm_3.Size = new System.Drawing.Size(130, 17);
-            this.label_groupBox_Gsm_3.Text = "MSISDN";
+            this.label_Msisdn.Location = new System.Drawing.Point(10, 104);
+            this.label_Msisdn.Name = "label_Msisdn";
+            this.label_Msisdn.Size = new System.Drawing.Size(130, 17);
+            this.label_Msisdn.Text = "MSISDN";
             // 
             // textBox_Msisdn
             // 
@@ -1177,12 +1177,12 @@ namespace dortavio
             this.textBox_Msisdn.TabIndex = 3;
             this.textBox_Msisdn.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this.textBox_Msisdn_KeyPress);
             // 
-            // label_groupBox_Gsm_4
+            // label_GprsAccessPoint
             // 
-            this.label_groupBox_Gsm_4.Location = new System.Drawing.Point(10, 131);
-            this.label_groupBox_Gsm_4.Name = "label_groupBox_Gsm_4";
-            this.label_groupBox_Gsm_4.Size = new System.Drawing.Size(130, 17);
-            this.label_groupBox_Gsm_4.Text = "GPRS access point";
+            this.label_GprsAccessPoint.Location = new System.Drawing.Point(10, 131);
+            this.label_GprsAccessPoint.Name = "label_GprsAccessPoint";
+            this.label_GprsAccessPoint.Size = new System.Drawing.Size(130, 17);
+            this.label_GprsAccessPoint.Text = "GPRS access point";
             // 
             // textBox_GprsAccessPoint
             // 
@@ -1192,12 +1192,12 @@ namespace dortavio
             this.textBox_GprsAccessPoint.TabIndex = 4;
             this.textBox_GprsAccessPoint.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this.textBox_GprsAccessPoint_KeyPress);
             // 
-            // label_groupBox_Gsm_5
+            // label_GprsUsername
             // 
-            this.label_groupBox_Gsm_5.Location = new System.Drawing.Point(10, 158);
-            this.label_groupBox_Gsm_5.Name = "label_groupBox_Gsm_5";
-            this.label_groupBox_Gsm_5.Size = new System.Drawing.Size(130, 17);
-            this.label_groupBox_Gsm_5.Text = "GPRS username";
+            this.label_GprsUsername.Location = new System.Drawing.Point(10, 158);
+            this.label_GprsUsername.Name = "label_GprsUsername";
+            this.label_GprsUsername.Size = new System.Drawing.Size(130, 17);
+            this.label_GprsUsername.Text = "GPRS username";
             // 
             // textBox_GprsUsername
             // 
@@ -1207,12 +1207,12 @@ namespace dortavio
             this.textBox_GprsUsername.TabIndex = 5;
             this.textBox_GprsUsername.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this.textBox_GprsUsername_KeyPress);
             // 
-            // label_groupBox_Gsm_6
+            // label_GprsPassword
             // 
-            this.label_groupBox_Gsm_6.Location = new System.Drawing.Point(10, 185);
-            this.label_groupBox_Gsm_6.Name = "label_groupBox_Gsm_6";
-            this.label_groupBox_Gsm_6.Size = new System.Drawing.Size(130, 17);
-            this.label_groupBox_Gsm_6.Text = "GPRS password";
+            this.label_GprsPassword.Location = new System.Drawing.Point(10, 185);
+            this.label_GprsPassword.Name = "label_GprsPassword";
+            this.label_GprsPassword.Size = new System.Drawing.Size(130, 17);
+            this.label_GprsPassword.Text = "GPRS password";
             // 
             // textBox_GprsPassword
             // 
@@ -1222,12 +1222,12 @@ namespace dortavio
             this.textBox_GprsPassword.TabIndex = 6;
             this.textBox_GprsPassword.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this.textBox_GprsPassword_KeyPress);
             // 
-            // label_groupBox_Gsm_7
+            // label_DnsPrimary
             // 
-            this.label_groupBox_Gsm_7.Location = new System.Drawing.Point(10, 212);
-            this.label_groupBox_Gsm_7.Name = "label_groupBox_Gsm_7";
-            this.label_groupBox_Gsm_7.Size = new System.Drawing.Size(130, 17);
-            this.label_groupBox_Gsm_7.Text = "Primary DNS";
+            this.label_DnsPrimary.Location = new System.Drawing.Point(10, 212);
+            this.label_DnsPrimary.Name = "label_DnsPrimary";
+            this.label_DnsPrimary.Size = new System.Drawing.Size(130, 17);
+            this.label_DnsPrimary.Text = "Primary DNS";
             // 
             // textBox_DnsPrimary
             // 
@@ -1237,12 +1237,12 @@ namespace dortavio
             this.textBox_DnsPrimary.TabIndex = 7;
             this.textBox_DnsPrimary.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this.textBox_DnsPrimary_KeyPress);
             // 
-            // label_groupBox_Gsm_8
+            // label_DnsSecondary
             // 
-            this.label_groupBox_Gsm_8.Location = new System.Drawing.Point(10, 239);
-            this.label_groupBox_Gsm_8.Name = "label_groupBox_Gsm_8";
-            this.label_groupBox_Gsm_8.Size = new System.Drawing.Size(130, 17);
-            this.label_groupBox_Gsm_8.Text = "Secondary DNS";
+            this.label_DnsSecondary.Location = new System.Drawing.Point(10, 239);
+            this.label_DnsSecondary.Name = "label_DnsSecondary";
+            this.label_DnsSecondary.Size = new System.Drawing.Size(130, 17);
+            this.label_DnsSecondary.Text = "Secondary DNS";
             // 
             // textBox_DnsSecondary
             // 
@@ -1252,12 +1252,12 @@ namespace dortavio
             this.textBox_DnsSecondary.TabIndex = 8;
             this.textBox_DnsSecondary.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this.textBox_DnsSecondary_KeyPress);
             // 
-            // label_groupBox_Gsm_9
+            // label_ServerAddress
             // 
-            this.label_groupBox_Gsm_9.Location = new System.Drawing.Point(10, 266);
-            this.label_groupBox_Gsm_9.Name = "label_groupBox_Gsm_9";
-            this.label_groupBox_Gsm_9.Size = new System.Drawing.Size(130, 17);
-            this.label_groupBox_Gsm_9.Text = "Server address";
+            this.label_ServerAddress.Location = new System.Drawing.Point(10, 266);
+            this.label_ServerAddress.Name = "label_ServerAddress";
+            this.label_ServerAddress.Size = new System.Drawing.Size(130, 17);
+            this.label_ServerAddress.Text = "Server address";
             // 
             // textBox_ServerAddress
             // 
@@ -1267,12 +1267,12 @@ namespace dortavio
             this.textBox_ServerAddress.TabIndex = 9;
             this.textBox_ServerAddress.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this.textBox_ServerAddress_KeyPress);
             // 
-            // label_groupBox_Gsm_10
+            // label_CommsProto
             // 
-            this.label_groupBox_Gsm_10.Location = new System.Drawing.Point(10, 293);
-            this.label_groupBox_Gsm_10.Name = "label_groupBox_Gsm_10";
-            this.label_groupBox_Gsm_10.Size = new System.Drawing.Size(130, 17);
-            this.label_groupBox_Gsm_10.Text = "Protocol";
+            this.label_CommsProto.Location = new System.Drawing.Point(10, 293);
+            this.label_CommsProto.Name = "label_CommsProto";
+            this.label_CommsProto.Size = new System.Drawing.Size(130, 17);
+            this.label_CommsProto.Text = "Protocol";
             // 
             // radioButton_CommsProtoHttp
             // 
@@ -1294,12 +1294,12 @@ namespace dortavio
             this.radioButton_CommsProtoTcpIp.UseVisualStyleBackColor = true;
             this.radioButton_CommsProtoTcpIp.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this.radioButton_CommsProtoTcpIp_KeyPress);
             // 
-            // label_groupBox_Gsm_11
+            // label_SmsServiceCentre
             // 
-            this.label_groupBox_Gsm_11.Location = new System.Drawing.Point(10, 320);
-            this.label_groupBox_Gsm_11.Name = "label_groupBox_Gsm_11";
-            this.label_groupBox_Gsm_11.Size = new System.Drawing.Size(130, 17);
-            this.label_groupBox_Gsm_11.Text = "SMS service centre";
+            this.label_SmsServiceCentre.Location = new System.Drawing.Point(10, 320);
+            this.label_SmsServiceCentre.Name = "label_SmsServiceCentre";
+            this.label_SmsServiceCentre.Size = new System.Drawing.Size(130, 17);
+            this.label_SmsServiceCentre.Text = "SMS service centre";
             // 
             // textBox_SmsServiceCentre
             // 
@@ -1309,12 +1309,12 @@ namespace dortavio
             this.textBox_SmsServiceCentre.TabIndex = 12;
             this.textBox_SmsServiceCentre.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this.textBox_SmsServiceCentre_KeyPress);
             // 
-            // label_groupBox_Gsm_12
+            // label_SmsTrustedNumber
             // 
-            this.label_groupBox_Gsm_12.Location = new System.Drawing.Point(10, 347);
-            this.label_groupBox_Gsm_12.Name = "label_groupBox_Gsm_12";
-            this.label_groupBox_Gsm_12.Size = new System.Drawing.Size(130, 17);
-            this.label_groupBox_Gsm_12.Text = "SMS trusted number";
+            this.label_SmsTrustedNumber.Location = new System.Drawing.Point(10, 347);
+            this.label_SmsTrustedNumber.Name = "label_SmsTrustedNumber";
+            this.label_SmsTrustedNumber.Size = new System.Drawing.Size(130, 17);
+            this.label_SmsTrustedNumber.Text = "SMS trusted number";
             // 
             // textBox_SmsTrustedNumber
             // 
@@ -1324,12 +1324,12 @@ namespace dortavio
             this.textBox_SmsTrustedNumber.TabIndex = 13;
             this.textBox_SmsTrustedNumber.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this.textBox_SmsTrustedNumber_KeyPress);
             // 
-            // label_groupBox_Gsm_13
+            // label_SmsKeyword
             // 
-            this.label_groupBox_Gsm_13.Location = new System.Drawing.Point(10, 374);
-            this.label_groupBox_Gsm_13.Name = "label_groupBox_Gsm_13";
-            this.label_groupBox_Gsm_13.Size = new System.Drawing.Size(130, 17);
-            this.label_groupBox_Gsm_13.Text = "SMS keyword";
+            this.label_SmsKeyword.Location = new System.Drawing.Point(10, 374);
+            this.label_SmsKeyword.Name = "label_SmsKeyword";
+            this.label_SmsKeyword.Size = new System.Drawing.Size(130, 17);
+            this.label_SmsKeyword.Text = "SMS keyword";
             // 
             // textBox_SmsKeyword
             // 
@@ -1349,12 +1349,12 @@ namespace dortavio
             this.button_Advanced.UseVisualStyleBackColor = true;
             this.button_Advanced.Click += new System.EventHandler(this.button_Advanced_Click);
             // 
-            // label_groupBox_Gsm_14
+            // label_UssdCommand
             // 
-            this.label_groupBox_Gsm_14.Location = new System.Drawing.Point(10, 401);
-            this.label_groupBox_Gsm_14.Name = "label_groupBox_Gsm_14";
-            this.label_groupBox_Gsm_14.Size = new System.Drawing.Size(130, 17);
-            this.label_groupBox_Gsm_14.Text = "USSD command";
+            this.label_UssdCommand.Location = new System.Drawing.Point(10, 401);
+            this.label_UssdCommand.Name = "label_UssdCommand";
+            this.label_UssdCommand.Size = new System.Drawing.Size(130, 17);
+            this.label_UssdCommand.Text = "USSD command";
             // 
             // textBox_UssdCommand
             // 
@@ -1364,12 +1364,12 @@ namespace dortavio
             this.textBox_UssdCommand.TabIndex = 16;
             this.textBox_UssdCommand.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this.textBox_UssdCommand_KeyPress);
             // 
-            // label_groupBox_Gsm_15
+            // label_UssdReplyStartPos
             // 
-            this.label_groupBox_Gsm_15.Location = new System.Drawing.Point(10, 428);
-            this.label_groupBox_Gsm_15.Name = "label_groupBox_Gsm_15";
-            this.label_groupBox_Gsm_15.Size = new System.Drawing.Size(130, 17);
-            this.label_groupBox_Gsm_15.Text = "USSD reply start";
+            this.label_UssdReplyStartPos.Location = new System.Drawing.Point(10, 428);
+            this.label_UssdReplyStartPos.Name = "label_UssdReplyStartPos";
+            this.label_UssdReplyStartPos.Size = new System.Drawing.Size(130, 17);
+            this.label_UssdReplyStartPos.Text = "USSD reply start";
             // 
             // numericUpDown_UssdReplyStartPos
             // 
@@ -1384,12 +1384,12 @@ namespace dortavio
             this.numericUpDown_UssdReplyStartPos.TabIndex = 17;
             this.numericUpDown_UssdReplyStartPos.Click += new System.EventHandler(this.numericUpDown_UssdReplyStartPos_Click);
             // 
-            // label_groupBox_Gsm_16
+            // label_UssdReplyLen
             // 
-            this.label_groupBox_Gsm_16.Location = new System.Drawing.Point(10, 455);
-            this.label_groupBox_Gsm_16.Name = "label_groupBox_Gsm_16";
-            this.label_groupBox_Gsm_16.Size = new System.Drawing.Size(130, 17);
-            this.label_groupBox_Gsm_16.Text = "USSD reply length";
+            this.label_UssdReplyLen.Location = new System.Drawing.Point(10, 455);
+            this.label_UssdReplyLen.Name = "label_UssdReplyLen";
+            this.label_UssdReplyLen.Size = new System.Drawing.Size(130, 17);
+            this.label_UssdReplyLen.Text = "USSD reply length";
             // 
             // numericUpDown_UssdReplyLen
             // 
@@ -1612,36 +1612,36 @@ namespace dortavio
 
         private System.ComponentModel.IContainer components = null;
         private System.Windows.Forms.GroupBox groupBox_Status;
-        private System.Windows.Forms.Label label_groupBox_Status_0;
+        private System.Windows.Forms.Label label_SerialNumber;
         private System.Windows.Forms.TextBox textBox_SerialNumber;
         private System.Windows.Forms.Label lbl_admin;
-        private System.Windows.Forms.Label label_groupBox_Status_1;
+        private System.Windows.Forms.Label label_TimeDate;
         private System.Windows.Forms.TextBox textBox_TimeDate;
         private System.Windows.Forms.Button button_SetTime;
-        private System.Windows.Forms.Label label_groupBox_Status_2;
+        private System.Windows.Forms.Label label_Battery;
         private System.Windows.Forms.TextBox textBox_BatteryVoltage;
         private System.Windows.Forms.Label label_BatteryVoltage;
-        private System.Windows.Forms.Label label_groupBox_Status_3;
+        private System.Windows.Forms.Label label_Charger;
         private System.Windows.Forms.TextBox textBox_Charger;
-        private System.Windows.Forms.Label label_groupBox_Status_4;
+        private System.Windows.Forms.Label label_GsmImei;
         private System.Windows.Forms.TextBox textBox_GsmImei;
-        private System.Windows.Forms.Label label_groupBox_Status_5;
+        private System.Windows.Forms.Label label_GsmSignal;
         private System.Windows.Forms.TextBox textBox_GsmSignal;
         private System.Windows.Forms.Label label_ModemCsq;
-        private System.Windows.Forms.Label label_groupBox_Status_6;
+        private System.Windows.Forms.Label label_SimId;
         private System.Windows.Forms.TextBox textBox_SimId;
-        private System.Windows.Forms.Label label_groupBox_Status_7;
+        private System.Windows.Forms.Label label_ModemType;
         private System.Windows.Forms.TextBox textBox_ModemType;
-        private System.Windows.Forms.Label label_groupBox_Status_8;
+        private System.Windows.Forms.Label label_ModemVersion;
         private System.Windows.Forms.TextBox textBox_ModemVersion;
-        private System.Windows.Forms.Label label_groupBox_Status_9;
+        private System.Windows.Forms.Label label_GpsAvailable;
         private System.Windows.Forms.TextBox textBox_GpsAvailable;
         private System.Windows.Forms.Button button_Map;
-        private System.Windows.Forms.Label label_groupBox_Status_10;
+        private System.Windows.Forms.Label label_FirmwareVer;
         private System.Windows.Forms.TextBox textBox_FirmwareVer;
-        private System.Windows.Forms.Label label_groupBox_Status_11;
+        private System.Windows.Forms.Label label_HardwareVer;
         private System.Windows.Forms.TextBox textBox_HardwareVer;
-        private System.Windows.Forms.Label label_groupBox_Status_12;
+        private System.Windows.Forms.Label label_PillboxStatus;
         private System.Windows.Forms.TextBox textBox_PillboxStatus;
         private System.Windows.Forms.Button button_Refresh;
         private System.Windows.Forms.GroupBox groupBox_Data;
@@ -1665,7 +1665,7 @@ namespace dortavio
         private System.Windows.Forms.Button button_FwUploadAbort;
         private System.Windows.Forms.ProgressBar progressFWUpld;
         private System.Windows.Forms.GroupBox groupBox_Reporting;
-        private System.Windows.Forms.Label label_groupBox_Reporting_0;
+        private System.Windows.Forms.Label label_MaxDataEventsDay;
         private System.Windows.Forms.NumericUpDown numericUpDown_MaxDataEventsDay;
         private System.Windows.Forms.Label label_EnableDataComms;
         private System.Windows.Forms.CheckBox checkBox_EnableDataComms;
@@ -1673,15 +1673,15 @@ namespace dortavio
         private System.Windows.Forms.CheckBox checkBox_EnableSmsFallback;
         private System.Windows.Forms.Label label_PackEventsSms;
         private System.Windows.Forms.CheckBox checkBox_PackEventsSms;
-        private System.Windows.Forms.Label label_groupBox_Reporting_4;
+        private System.Windows.Forms.Label label_MaxSmsEventsDay;
         private System.Windows.Forms.NumericUpDown numericUpDown_MaxSmsEventsDay;
-        private System.Windows.Forms.Label label_groupBox_Reporting_5;
+        private System.Windows.Forms.Label label_HeartbeatInterval;
         private System.Windows.Forms.ComboBox comboBox_HeartbeatInterval;
         private System.Windows.Forms.Label label_EnableSystemLogFile;
         private System.Windows.Forms.CheckBox checkBox_EnableSystemLogFile;
         private System.Windows.Forms.Label label_EnablePositioning;
         private System.Windows.Forms.CheckBox checkBox_EnablePositioning;
-        private System.Windows.Forms.Label label_groupBox_Reporting_8;
+        private System.Windows.Forms.Label label_LidOpen;
         private System.Windows.Forms.TextBox textBox_lidOpen;
         private System.Windows.Forms.Label labelWarn;
         private System.Windows.Forms.GroupBox groupBox_EventLog;
@@ -1702,39 +1702,39 @@ namespace dortavio
         private System.Windows.Forms.GroupBox groupBox_Gsm;
         private System.Windows.Forms.Label label_SimEnabled;
         private System.Windows.Forms.CheckBox checkBox_SimEnabled;
-        private System.Windows.Forms.Label label_groupBox_Gsm_1;
+        private System.Windows.Forms.Label label_SimPin;
         private System.Windows.Forms.TextBox textBox_SimPin;
-        private System.Windows.Forms.Label label_groupBox_Gsm_2;
+        private System.Windows.Forms.Label label_SimPuk;
         private System.Windows.Forms.TextBox textBox_SimPuk;
-        private System.Windows.Forms.Label label_groupBox_Gsm_3;
+        private System.Windows.Forms.Label label_Msisdn;
         private System.Windows.Forms.TextBox textBox_Msisdn;
-        private System.Windows.Forms.Label label_groupBox_Gsm_4;
+        private System.Windows.Forms.Label label_GprsAccessPoint;
         private System.Windows.Forms.TextBox textBox_GprsAccessPoint;
-        private System.Windows.Forms.Label label_groupBox_Gsm_5;
+        private System.Windows.Forms.Label label_GprsUsername;
         private System.Windows.Forms.TextBox textBox_GprsUsername;
-        private System.Windows.Forms.Label label_groupBox_Gsm_6;
+        private System.Windows.Forms.Label label_GprsPassword;
         private System.Windows.Forms.TextBox textBox_GprsPassword;
-        private System.Windows.Forms.Label label_groupBox_Gsm_7;
+        private System.Windows.Forms.Label label_DnsPrimary;
         private System.Windows.Forms.TextBox textBox_DnsPrimary;
-        private System.Windows.Forms.Label label_groupBox_Gsm_8;
+        private System.Windows.Forms.Label label_DnsSecondary;
         private System.Windows.Forms.TextBox textBox_DnsSecondary;
-        private System.Windows.Forms.Label label_groupBox_Gsm_9;
+        private System.Windows.Forms.Label label_ServerAddress;
         private System.Windows.Forms.TextBox textBox_ServerAddress;
-        private System.Windows.Forms.Label label_groupBox_Gsm_10;
+        private System.Windows.Forms.Label label_CommsProto;
         private System.Windows.Forms.RadioButton radioButton_CommsProtoHttp;
         private System.Windows.Forms.RadioButton radioButton_CommsProtoTcpIp;
-        private System.Windows.Forms.Label label_groupBox_Gsm_11;
+        private System.Windows.Forms.Label label_SmsServiceCentre;
         private System.Windows.Forms.TextBox textBox_SmsServiceCentre;
-        private System.Windows.Forms.Label label_groupBox_Gsm_12;
+        private System.Windows.Forms.Label label_SmsTrustedNumber;
         private System.Windows.Forms.TextBox textBox_SmsTrustedNumber;
-        private System.Windows.Forms.Label label_groupBox_Gsm_13;
+        private System.Windows.Forms.Label label_SmsKeyword;
         private System.Windows.Forms.TextBox textBox_SmsKeyword;
         private System.Windows.Forms.Button button_Advanced;
-        private System.Windows.Forms.Label label_groupBox_Gsm_14;
+        private System.Windows.Forms.Label label_UssdCommand;
         private System.Windows.Forms.TextBox textBox_UssdCommand;
-        private System.Windows.Forms.Label label_groupBox_Gsm_15;
+        private System.Windows.Forms.Label label_UssdReplyStartPos;
         private System.Windows.Forms.NumericUpDown numericUpDown_UssdReplyStartPos;
-        private System.Windows.Forms.Label label_groupBox_Gsm_16;
+        private System.Windows.Forms.Label label_UssdReplyLen;
         private System.Windows.Forms.NumericUpDown numericUpDown_UssdReplyLen;
         private System.Windows.Forms.Button button_SendGsmConfig;
         private System.Windows.Forms.GroupBox groupBox_Events;
