@@ -775,7 +775,7 @@ namespace dortavio
 
             BackgroundWorker bWorker;
             string[] files = (string[])e.Argument;
-            int progress_100 = 0;
+            int progress_total = 0;
             int progress_i = 0;
 
             if (files[0].Contains("aSENSE3"))
@@ -806,7 +806,7 @@ namespace dortavio
                 StreamReader reader = new StreamReader(myStream);
                 while ((TextLine = reader.ReadLine()) != null)
                 {
-                    progress_100++;
+                    progress_total++;
                 }
 
                 reader.Close();
@@ -865,7 +865,7 @@ namespace dortavio
                     }
 
                     /* Increment progress bar value */
-                    bWorker.ReportProgress(((progress_i++ * 100) / progress_100));
+                    bWorker.ReportProgress(((progress_i++ * 100) / progress_total));
                 }
                 reader.Close();
                 writer.Close();

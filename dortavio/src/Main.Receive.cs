@@ -25,7 +25,7 @@ namespace dortavio {
 			    // the same arguments; any exception from that call is written to the console and
 			    // otherwise dropped.
 			    try { this.Invoke(new DataRecievedEventHandler(usb_OnDataRecieved), new Object[] { sender,args }); }
-			    catch(Exception e1) {Console.WriteLine(e1.ToString());}
+			    catch(Exception ex) {Console.WriteLine(ex.ToString());}
 			}
 			else
 			{
